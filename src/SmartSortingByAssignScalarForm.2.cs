@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
-using DevExpress.Utils.UserDesigner.Native;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -14,7 +13,6 @@ using DevExpress.XtraGrid.Views.Base;
 using Torvoza.Common;
 using Torvoza.Controls;
 using Torvoza.Core;
-using Torvoza.Eip.LanguageManager;
 using Torvoza.Fgs.Agent;
 
 namespace Torvoza.Eip
@@ -471,7 +469,7 @@ namespace Torvoza.Eip
             {
                 wait = new WaitDialogForm();
                 wait.TopMost = false;
-                wait.Caption = LanguageManager.LanguageManager.GetLanguage("", "", "正在统计");
+                wait.Caption = LanguageManager.GetLanguage("", "", "正在统计");
                 DataTable dtMain = dgMain.DataSource as DataTable;
                 DataTable dtGoods = this.bmsGoods.SelectProperties.GetSelectedDataTable(true);
                 DataSet dsGoods = dtGoods.GetDataTableDataSet();
@@ -583,7 +581,7 @@ namespace Torvoza.Eip
             {
                 if (wait != null)
                 {
-                    wait.Caption = LanguageManager.LanguageManager.GetLanguage("", "", "完成");
+                    wait.Caption = LanguageManager.GetLanguage("", "", "完成");
                     wait.Close();
                 }
             }

@@ -373,9 +373,9 @@ namespace Torvoza.Eip
                         string allowSave = CacheManager.GetOption("AllowSaveWhenSortingOverAbate").Trim();
                         if (!allowSave.Equals("1"))
                         {
-                            bool isHasSuperPower = Right.HasSuperPowerRight(GlobalObject.UserID);
+                            bool isHasSuperPower = Torvoza.Fgs.Agent.Right.HasSuperPowerRight(GlobalObject.UserID);
 
-                            bool isHasOverCreditRight = Right.IsHasOverCreditPower(GlobalObject.UserID);
+                            bool isHasOverCreditRight = Torvoza.Fgs.Agent.Right.IsHasOverCreditPower(GlobalObject.UserID);
 
                             if (!isHasSuperPower && !isHasOverCreditRight)
                             {

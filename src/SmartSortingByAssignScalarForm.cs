@@ -14,7 +14,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraBars;
-using DevExpress.LookAndFeel;
 using DevExpress.XtraEditors;
 
 namespace Torvoza.Eip

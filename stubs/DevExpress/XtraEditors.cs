@@ -1,0 +1,657 @@
+// Stand-in for the DevExpress WinForms suite: the editors, buttons, panels, split container and
+// message box (DevExpress.XtraEditors). Each editor hosts a real WinForms control.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+using DevExpress.Utils.Menu;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+    // EditValue is the editor's value; the hosted control only shows it. Changes the user makes
+    // in the hosted control come back through OnUserChange and set IsModified.
+    public class BaseEdit : UserControl
+    {
+        private readonly RepositoryItem properties;
+        private object editValue;
+        private bool updating;
+
+        protected BaseEdit(RepositoryItem properties)
+        {
+            this.properties = properties;
+            properties.Changed += delegate { Sync(); };
+        }
+
+        public event EventHandler EditValueChanged;
+
+        public RepositoryItem Properties
+        {
+            get { return properties; }
+        }
+
+        public virtual object EditValue
+        {
+            get { return editValue; }
+            set
+            {
+                if (Equals(editValue, value)) return;
+                editValue = value;
+                Quietly(UpdateDisplay);
+                OnEditValueChanged();
+            }
+        }
+
+        public override string Text
+        {
+            get { return Convert.ToString(EditValue); }
+            set { EditValue = value; }
+        }
+
+        public bool IsModified { get; set; }
+
+        public bool EnterMoveNextControl { get; set; }
+
+        public IDXMenuManager MenuManager { get; set; }
+
+        public bool AutoSizeInLayoutControl { get; set; }
+
+        protected void Host(Control inner)
+        {
+            inner.Dock = DockStyle.Fill;
+            Controls.Add(inner);
+            Sync();
+        }
+
+        protected virtual void UpdateProperties()
+        {
+        }
+
+        protected virtual void UpdateDisplay()
+        {
+        }
+
+        protected virtual void OnEditValueChanged()
+        {
+            if (EditValueChanged != null) EditValueChanged(this, EventArgs.Empty);
+        }
+
+        protected void OnUserChange(object value)
+        {
+            if (updating || Equals(editValue, value)) return;
+            IsModified = true;
+            editValue = value;
+            OnEditValueChanged();
+        }
+
+        private void Sync()
+        {
+            Quietly(delegate
+            {
+                UpdateProperties();
+                UpdateDisplay();
+            });
+        }
+
+        // Writes to the hosted control raise its change events; those are not user changes.
+        private void Quietly(Action action)
+        {
+            bool old = updating;
+            updating = true;
+            try
+            {
+                action();
+            }
+            finally
+            {
+                updating = old;
+            }
+        }
+    }
+
+    public class TextEdit : BaseEdit
+    {
+        private readonly TextBox textBox = new TextBox();
+
+        public TextEdit()
+            : this(new RepositoryItemTextEdit())
+        {
+        }
+
+        protected TextEdit(RepositoryItemTextEdit properties)
+            : base(properties)
+        {
+            textBox.TextChanged += delegate { OnUserChange(textBox.Text); };
+            Host(textBox);
+        }
+
+        public new RepositoryItemTextEdit Properties
+        {
+            get { return (RepositoryItemTextEdit)base.Properties; }
+        }
+
+        protected internal TextBox InnerTextBox
+        {
+            get { return textBox; }
+        }
+
+        protected override void UpdateProperties()
+        {
+            textBox.ReadOnly = Properties.ReadOnly;
+        }
+
+        protected override void UpdateDisplay()
+        {
+            textBox.Text = Text;
+        }
+    }
+
+    public class MemoEdit : TextEdit
+    {
+        public MemoEdit()
+            : base(new RepositoryItemMemoEdit())
+        {
+            InnerTextBox.Multiline = true;
+            InnerTextBox.ScrollBars = ScrollBars.Vertical;
+        }
+
+        public new RepositoryItemMemoEdit Properties
+        {
+            get { return (RepositoryItemMemoEdit)base.Properties; }
+        }
+    }
+
+    public class ButtonEdit : TextEdit
+    {
+        // Button texts by ButtonPredefines value.
+        private static readonly string[] Glyphs = { "", "...", "▼", ">", "<", "▲", "▼", "OK", "×", "×" };
+
+        private readonly List<Button> buttons = new List<Button>();
+
+        public ButtonEdit()
+            : base(new RepositoryItemButtonEdit())
+        {
+        }
+
+        public new RepositoryItemButtonEdit Properties
+        {
+            get { return (RepositoryItemButtonEdit)base.Properties; }
+        }
+
+        // ReadOnly blocks typing only; the buttons keep working, as in DevExpress.
+        public void PerformClick(EditorButton button)
+        {
+            if (button.Enabled) OnClickButton(button);
+        }
+
+        protected virtual void OnClickButton(EditorButton button)
+        {
+            Properties.RaiseButtonClick(this, new ButtonPressedEventArgs(button));
+        }
+
+        protected override void UpdateProperties()
+        {
+            InnerTextBox.ReadOnly = Properties.ReadOnly || Properties.TextEditStyle != TextEditStyles.Standard;
+            foreach (Button old in buttons)
+            {
+                Controls.Remove(old);
+                old.Dispose();
+            }
+            buttons.Clear();
+            // Docking lays out the last added first (rightmost), so they read left to right.
+            foreach (EditorButton editorButton in Properties.Buttons)
+            {
+                if (!editorButton.Visible) continue;
+                Button button = new Button();
+                button.Text = editorButton.Caption.Length > 0 ? editorButton.Caption : Glyphs[(int)editorButton.Kind];
+                button.Width = 24;
+                button.Dock = DockStyle.Right;
+                button.TabStop = false;
+                button.Enabled = editorButton.Enabled;
+                button.Click += delegate { PerformClick(editorButton); };
+                Controls.Add(button);
+                buttons.Add(button);
+            }
+        }
+    }
+
+    public class CheckEdit : BaseEdit
+    {
+        private readonly CheckBox checkBox = new CheckBox();
+
+        public CheckEdit()
+            : base(new RepositoryItemCheckEdit())
+        {
+            checkBox.CheckedChanged += delegate { OnUserChange(checkBox.Checked); };
+            EditValue = false;
+            Host(checkBox);
+        }
+
+        public event EventHandler CheckedChanged;
+
+        public new RepositoryItemCheckEdit Properties
+        {
+            get { return (RepositoryItemCheckEdit)base.Properties; }
+        }
+
+        public bool Checked
+        {
+            get { return (bool)EditValue; }
+            set { EditValue = value; }
+        }
+
+        public override object EditValue
+        {
+            get { return base.EditValue; }
+            set
+            {
+                string text = Convert.ToString(value);
+                base.EditValue = value is bool ? value : text == "1" || string.Equals(text, "True", StringComparison.OrdinalIgnoreCase);
+            }
+        }
+
+        protected override void UpdateProperties()
+        {
+            checkBox.Text = Properties.Caption;
+        }
+
+        protected override void UpdateDisplay()
+        {
+            checkBox.Checked = Checked;
+        }
+
+        protected override void OnEditValueChanged()
+        {
+            base.OnEditValueChanged();
+            if (CheckedChanged != null) CheckedChanged(this, EventArgs.Empty);
+        }
+    }
+
+    public class SpinEdit : BaseEdit
+    {
+        private const decimal NoLimit = 1000000000m;
+
+        private readonly NumericUpDown spin = new NumericUpDown();
+
+        public SpinEdit()
+            : base(new RepositoryItemSpinEdit())
+        {
+            spin.DecimalPlaces = 1;
+            spin.Minimum = -NoLimit;
+            spin.Maximum = NoLimit;
+            spin.ValueChanged += delegate { OnUserChange(spin.Value); };
+            EditValue = 0m;
+            Host(spin);
+        }
+
+        public new RepositoryItemSpinEdit Properties
+        {
+            get { return (RepositoryItemSpinEdit)base.Properties; }
+        }
+
+        public decimal Value
+        {
+            get { return (decimal)EditValue; }
+            set { EditValue = value; }
+        }
+
+        public override object EditValue
+        {
+            get { return base.EditValue; }
+            set
+            {
+                decimal number = value == null || value is DBNull ? spin.Minimum : Convert.ToDecimal(value, CultureInfo.InvariantCulture);
+                base.EditValue = Clamp(number);
+            }
+        }
+
+        protected override void UpdateProperties()
+        {
+            bool limited = Properties.MinValue != Properties.MaxValue;
+            spin.Minimum = limited ? Properties.MinValue : -NoLimit;
+            spin.Maximum = limited ? Properties.MaxValue : NoLimit;
+            spin.Increment = Properties.Increment;
+            spin.ReadOnly = Properties.ReadOnly;
+        }
+
+        protected override void UpdateDisplay()
+        {
+            spin.Value = Clamp(Value);
+        }
+
+        private decimal Clamp(decimal number)
+        {
+            return Math.Min(spin.Maximum, Math.Max(spin.Minimum, number));
+        }
+    }
+
+    public class DateEdit : BaseEdit
+    {
+        private readonly DateTimePicker picker = new DateTimePicker();
+
+        public DateEdit()
+            : base(new RepositoryItemDateEdit())
+        {
+            picker.CustomFormat = " ";
+            picker.ValueChanged += delegate { OnUserChange(picker.Value.Date); };
+            Host(picker);
+        }
+
+        public new RepositoryItemDateEdit Properties
+        {
+            get { return (RepositoryItemDateEdit)base.Properties; }
+        }
+
+        // DateTime.MinValue when there is no date, as in DevExpress.
+        public DateTime DateTime
+        {
+            get { return EditValue is DateTime ? (DateTime)EditValue : DateTime.MinValue; }
+            set { EditValue = value; }
+        }
+
+        public override object EditValue
+        {
+            get { return base.EditValue; }
+            set { base.EditValue = value == null || value is DBNull ? null : (object)Convert.ToDateTime(value); }
+        }
+
+        protected override void UpdateDisplay()
+        {
+            // A blank custom format shows an empty box for "no date".
+            picker.Format = EditValue == null ? DateTimePickerFormat.Custom : DateTimePickerFormat.Short;
+            if (EditValue != null) picker.Value = DateTime;
+        }
+    }
+
+    // The value is kept even when no item matches it (yet); it is selected once the item exists.
+    public class ComboBoxEdit : BaseEdit
+    {
+        private readonly ComboBox comboBox = new ComboBox();
+
+        public ComboBoxEdit()
+            : base(new RepositoryItemComboBox())
+        {
+            comboBox.SelectedIndexChanged += delegate
+            {
+                if (comboBox.SelectedIndex >= 0) OnUserChange(comboBox.SelectedItem);
+            };
+            comboBox.TextChanged += delegate
+            {
+                if (comboBox.DropDownStyle == ComboBoxStyle.DropDown) OnUserChange(comboBox.Text);
+            };
+            Host(comboBox);
+        }
+
+        public new RepositoryItemComboBox Properties
+        {
+            get { return (RepositoryItemComboBox)base.Properties; }
+        }
+
+        protected override void UpdateProperties()
+        {
+            comboBox.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+            comboBox.Items.Clear();
+            foreach (object item in Properties.Items) comboBox.Items.Add(item);
+        }
+
+        protected override void UpdateDisplay()
+        {
+            comboBox.SelectedIndex = EditValue == null ? -1 : comboBox.Items.IndexOf(EditValue);
+            if (comboBox.DropDownStyle == ComboBoxStyle.DropDown) comboBox.Text = Text;
+        }
+    }
+
+    public class PictureEdit : BaseEdit
+    {
+        private readonly PictureBox pictureBox = new PictureBox();
+
+        public PictureEdit()
+            : base(new RepositoryItemPictureEdit())
+        {
+            Host(pictureBox);
+        }
+
+        public new RepositoryItemPictureEdit Properties
+        {
+            get { return (RepositoryItemPictureEdit)base.Properties; }
+        }
+
+        public Image Image
+        {
+            get { return EditValue as Image; }
+            set { EditValue = value; }
+        }
+
+        protected override void UpdateProperties()
+        {
+            switch (Properties.SizeMode)
+            {
+                case PictureSizeMode.Clip:
+                    pictureBox.SizeMode = PictureBoxSizeMode.Normal;
+                    break;
+                case PictureSizeMode.Stretch:
+                    pictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
+                    break;
+                default:
+                    pictureBox.SizeMode = PictureBoxSizeMode.Zoom;
+                    break;
+            }
+            if (Properties.Appearance.Options.UseBackColor) pictureBox.BackColor = Properties.Appearance.BackColor;
+        }
+
+        protected override void UpdateDisplay()
+        {
+            pictureBox.Image = Image;
+        }
+    }
+
+    public class SimpleButton : Button
+    {
+    }
+
+    public class PanelControl : Panel, ISupportInitialize
+    {
+        public PanelControl()
+        {
+            BorderStyle = BorderStyle.FixedSingle;
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+    }
+
+    public class GroupControl : GroupBox, ISupportInitialize
+    {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+    }
+
+    public class SplitContainerControl : SplitContainer
+    {
+        private int pendingPosition = -1;
+        private SplitFixedPanel fixedPanel;
+        private SplitPanelVisibility panelVisibility;
+
+        public SplitContainerControl()
+        {
+            FixedPanel = SplitFixedPanel.Panel1;
+        }
+
+        // Horizontal = panels side by side.
+        public bool Horizontal
+        {
+            get { return Orientation == Orientation.Vertical; }
+            set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
+        }
+
+        // Applied once the control is large enough; SplitterDistance throws before that.
+        public int SplitterPosition
+        {
+            get { return pendingPosition >= 0 ? pendingPosition : SplitterDistance; }
+            set
+            {
+                pendingPosition = value;
+                ApplySplitterPosition();
+            }
+        }
+
+        public new SplitFixedPanel FixedPanel
+        {
+            get { return fixedPanel; }
+            set
+            {
+                fixedPanel = value;
+                base.FixedPanel = (FixedPanel)(int)value;
+            }
+        }
+
+        public SplitPanelVisibility PanelVisibility
+        {
+            get { return panelVisibility; }
+            set
+            {
+                panelVisibility = value;
+                Panel1Collapsed = value == SplitPanelVisibility.Panel2;
+                Panel2Collapsed = value == SplitPanelVisibility.Panel1;
+            }
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            ApplySplitterPosition();
+        }
+
+        private void ApplySplitterPosition()
+        {
+            int length = Orientation == Orientation.Vertical ? Width : Height;
+            if (pendingPosition < Panel1MinSize || pendingPosition > length - Panel2MinSize - SplitterWidth) return;
+            SplitterDistance = pendingPosition;
+            pendingPosition = -1;
+        }
+    }
+
+    public enum SplitFixedPanel
+    {
+        None,
+        Panel1,
+        Panel2
+    }
+
+    public enum SplitPanelVisibility
+    {
+        Both,
+        Panel1,
+        Panel2
+    }
+
+    public enum ImageLocation
+    {
+        Default,
+        MiddleCenter,
+        MiddleLeft,
+        MiddleRight
+    }
+
+    // Our own modal form rather than System.Windows.Forms.MessageBox, whose text can't be read
+    // (by tests) under Mono.
+    public static class XtraMessageBox
+    {
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            return Show(text, caption, buttons, icon, MessageBoxDefaultButton.Button1);
+        }
+
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
+        {
+            using (XtraMessageBoxForm form = new XtraMessageBoxForm(text, caption, buttons, defaultButton))
+            {
+                return form.ShowDialog();
+            }
+        }
+    }
+
+    internal class XtraMessageBoxForm : Form
+    {
+        public XtraMessageBoxForm(string text, string caption, MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton)
+        {
+            Text = caption;
+            StartPosition = FormStartPosition.CenterScreen;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MinimizeBox = false;
+            MaximizeBox = false;
+            ShowInTaskbar = false;
+            ClientSize = new Size(380, 140);
+
+            Label label = new Label();
+            label.Name = "lblMessage";
+            label.Text = text;
+            label.Dock = DockStyle.Fill;
+            label.Padding = new Padding(12);
+            label.TextAlign = ContentAlignment.MiddleLeft;
+            Controls.Add(label);
+
+            FlowLayoutPanel panel = new FlowLayoutPanel();
+            panel.Dock = DockStyle.Bottom;
+            panel.Height = 40;
+            panel.FlowDirection = FlowDirection.RightToLeft;
+            Controls.Add(panel);
+
+            DialogResult[] results = ResultsOf(buttons);
+            Button[] created = new Button[results.Length];
+            for (int i = results.Length - 1; i >= 0; i--)
+            {
+                created[i] = new Button();
+                created[i].DialogResult = results[i];
+                created[i].Text = TextOf(results[i]);
+                panel.Controls.Add(created[i]);
+                if (results[i] == DialogResult.Cancel || (results[i] == DialogResult.No && CancelButton == null)) CancelButton = created[i];
+            }
+            int defaultIndex = defaultButton == MessageBoxDefaultButton.Button3 ? 2 : defaultButton == MessageBoxDefaultButton.Button2 ? 1 : 0;
+            AcceptButton = created[Math.Min(defaultIndex, created.Length - 1)];
+        }
+
+        private static DialogResult[] ResultsOf(MessageBoxButtons buttons)
+        {
+            switch (buttons)
+            {
+                case MessageBoxButtons.OKCancel:
+                    return new[] { DialogResult.OK, DialogResult.Cancel };
+                case MessageBoxButtons.YesNo:
+                    return new[] { DialogResult.Yes, DialogResult.No };
+                case MessageBoxButtons.YesNoCancel:
+                    return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
+                default:
+                    return new[] { DialogResult.OK };
+            }
+        }
+
+        private static string TextOf(DialogResult result)
+        {
+            switch (result)
+            {
+                case DialogResult.Cancel:
+                    return "取消";
+                case DialogResult.Yes:
+                    return "是(&Y)";
+                case DialogResult.No:
+                    return "否(&N)";
+                default:
+                    return "确定";
+            }
+        }
+    }
+}

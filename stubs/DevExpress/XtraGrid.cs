@@ -1,0 +1,376 @@
+// Stand-in for the DevExpress WinForms suite: the grid control, its columns, the base view with
+// its event arguments, the hit info and the card view (DevExpress.XtraGrid.*). The working grid
+// view is in GridView.cs.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Windows.Forms;
+using DevExpress.Data;
+using DevExpress.Utils;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
+
+namespace DevExpress.XtraGrid
+{
+    public class GridControl : UserControl, ISupportInitialize
+    {
+        private readonly ViewCollection viewCollection = new ViewCollection();
+        private BaseView mainView;
+        private object dataSource;
+
+        public event EventHandler DataSourceChanged;
+
+        public ViewCollection ViewCollection
+        {
+            get { return viewCollection; }
+        }
+
+        public BaseView MainView
+        {
+            get { return mainView; }
+            set
+            {
+                mainView = value;
+                if (value != null) value.GridControl = this;
+            }
+        }
+
+        // The view is bound (columns exist) before DataSourceChanged handlers run; the first row
+        // is focused after them.
+        public object DataSource
+        {
+            get { return dataSource; }
+            set
+            {
+                if (dataSource == value) return;
+                dataSource = value;
+                GridView view = mainView as GridView;
+                int previousRow = view == null ? -1 : view.Bind(value as DataTable);
+                if (DataSourceChanged != null) DataSourceChanged(this, EventArgs.Empty);
+                if (view != null) view.AfterBind(previousRow);
+            }
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+    }
+
+    public class ViewCollection : List<BaseView>
+    {
+    }
+
+    public class GridSummaryItem
+    {
+        private readonly GridColumn column;
+        private SummaryItemType summaryType;
+
+        internal GridSummaryItem(GridColumn column)
+        {
+            this.column = column;
+        }
+
+        public SummaryItemType SummaryType
+        {
+            get { return summaryType; }
+            set
+            {
+                summaryType = value;
+                column.Changed();
+            }
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Columns
+{
+    public class GridColumn
+    {
+        private readonly FormatInfo displayFormat = new FormatInfo();
+        private string caption;
+        private bool visible = true;
+        private int width;
+
+        internal GridColumn(GridView view, string fieldName)
+        {
+            View = view;
+            FieldName = fieldName;
+            OptionsColumn = new OptionsColumn(this);
+            SummaryItem = new GridSummaryItem(this);
+        }
+
+        public GridView View { get; private set; }
+
+        public string FieldName { get; set; }
+
+        public string Caption
+        {
+            get { return caption ?? FieldName; }
+            set
+            {
+                caption = value;
+                Changed();
+            }
+        }
+
+        public bool Visible
+        {
+            get { return visible; }
+            set
+            {
+                visible = value;
+                Changed();
+            }
+        }
+
+        // 0 = the grid's default width.
+        public int Width
+        {
+            get { return width; }
+            set
+            {
+                width = value;
+                Changed();
+            }
+        }
+
+        public OptionsColumn OptionsColumn { get; private set; }
+
+        public FormatInfo DisplayFormat
+        {
+            get { return displayFormat; }
+        }
+
+        public GridSummaryItem SummaryItem { get; private set; }
+
+        internal void Changed()
+        {
+            View.UpdateColumn(this);
+        }
+    }
+
+    public class OptionsColumn
+    {
+        private readonly GridColumn column;
+        private bool allowEdit = true;
+
+        internal OptionsColumn(GridColumn column)
+        {
+            this.column = column;
+        }
+
+        public bool AllowEdit
+        {
+            get { return allowEdit; }
+            set
+            {
+                allowEdit = value;
+                column.Changed();
+            }
+        }
+    }
+
+    public class GridColumnCollection : IEnumerable<GridColumn>
+    {
+        private readonly List<GridColumn> items = new List<GridColumn>();
+        private readonly GridView view;
+
+        internal GridColumnCollection(GridView view)
+        {
+            this.view = view;
+        }
+
+        public int Count
+        {
+            get { return items.Count; }
+        }
+
+        public GridColumn this[int index]
+        {
+            get { return items[index]; }
+        }
+
+        // null when there is no such column.
+        public GridColumn this[string fieldName]
+        {
+            get { return items.Find(column => column.FieldName == fieldName); }
+        }
+
+        public GridColumn AddField(string fieldName)
+        {
+            GridColumn column = new GridColumn(view, fieldName);
+            items.Add(column);
+            view.RebuildGrid();
+            return column;
+        }
+
+        public void Clear()
+        {
+            items.Clear();
+            view.RebuildGrid();
+        }
+
+        public IEnumerator<GridColumn> GetEnumerator()
+        {
+            return items.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+
+        // The view fills the list itself and rebuilds its grid once afterwards.
+        internal List<GridColumn> Items
+        {
+            get { return items; }
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public class BaseView : Component, ISupportInitialize
+    {
+        private GridControl gridControl;
+
+        public GridControl GridControl
+        {
+            get { return gridControl; }
+            set
+            {
+                gridControl = value;
+                if (value != null && value.MainView == this) Attach(value);
+            }
+        }
+
+        public string Name { get; set; }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
+        // Puts the view's UI into the grid control whose main view it is.
+        internal virtual void Attach(GridControl control)
+        {
+        }
+    }
+
+    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
+
+    public class FocusedRowChangedEventArgs : EventArgs
+    {
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
+        {
+            PrevFocusedRowHandle = prevFocusedRowHandle;
+            FocusedRowHandle = focusedRowHandle;
+        }
+
+        public int PrevFocusedRowHandle { get; private set; }
+
+        public int FocusedRowHandle { get; private set; }
+    }
+
+    public delegate void FocusedColumnChangedEventHandler(object sender, FocusedColumnChangedEventArgs e);
+
+    public class FocusedColumnChangedEventArgs : EventArgs
+    {
+        public FocusedColumnChangedEventArgs(GridColumn prevFocusedColumn, GridColumn focusedColumn)
+        {
+            PrevFocusedColumn = prevFocusedColumn;
+            FocusedColumn = focusedColumn;
+        }
+
+        public GridColumn PrevFocusedColumn { get; private set; }
+
+        public GridColumn FocusedColumn { get; private set; }
+    }
+
+    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
+
+    public class CellValueChangedEventArgs : EventArgs
+    {
+        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
+        {
+            RowHandle = rowHandle;
+            Column = column;
+            Value = value;
+        }
+
+        public int RowHandle { get; private set; }
+
+        public GridColumn Column { get; private set; }
+
+        public object Value { get; private set; }
+    }
+
+    public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
+
+    public class CustomColumnDisplayTextEventArgs : EventArgs
+    {
+        public CustomColumnDisplayTextEventArgs(int rowHandle, GridColumn column, object value, string displayText)
+        {
+            RowHandle = rowHandle;
+            Column = column;
+            Value = value;
+            DisplayText = displayText;
+        }
+
+        public int RowHandle { get; private set; }
+
+        public GridColumn Column { get; private set; }
+
+        public object Value { get; private set; }
+
+        public string DisplayText { get; set; }
+    }
+
+    public enum ShowFilterPanelMode
+    {
+        Default,
+        ShowAlways,
+        Never
+    }
+
+    public enum ScrollVisibility
+    {
+        Never,
+        Always,
+        Auto
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
+{
+    public class GridHitInfo
+    {
+        public bool InColumnPanel { get; internal set; }
+
+        public bool InRow { get; internal set; }
+
+        public int RowHandle { get; internal set; }
+
+        public GridColumn Column { get; internal set; }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Card
+{
+    public class CardView : BaseView
+    {
+        public int FocusedCardTopFieldIndex { get; set; }
+
+        public ScrollVisibility VertScrollVisibility { get; set; }
+    }
+}
