@@ -692,6 +692,8 @@ namespace Torvoza.Eip
             customerTreeButtonEdit1.SelectData = null;
             customerTreeButtonEdit1.Size = new System.Drawing.Size(94, 20);
             customerTreeButtonEdit1.TabIndex = 36;
+            customerTreeButtonEdit1.BeforeButtonClick += new System.EventHandler<Torvoza.Controls.BeforeFireEventArgs>(customerTreeButtonEdit1_BeforeButtonClick);
+            customerTreeButtonEdit1.AfterButtonClick += new System.EventHandler<Torvoza.Controls.PopupFormResultEventArgs>(customerTreeButtonEdit1_AfterButtonClick);
             // 
             // bmsGoods
             // 

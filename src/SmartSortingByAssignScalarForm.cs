@@ -141,6 +141,7 @@ namespace Torvoza.Eip
             deOrderTo.DateTime = DateTime.Now;
 
             BusinessControlComm.InitGoodsMultiSelectControl(bmsGoods);
+            ((GoodsSelectFilter)((RegentControl)bmsGoods.FormMultiSelect.FilterProperties.AlFilterControls[0]).Control).DataSourceChanged += new EventHandler(GoodsFilter_DatsSourceChanged);
 
             sltWarehouse.DataSource = BusinessCommon.GetWarehouseList(GlobalObject.UserID, true);
             sltWarehouse.DisplayMember = "Warehouse_Na";

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
@@ -24,6 +25,73 @@ namespace Torvoza.Eip.Tests
                 ButtonEditCheckedMultiSelect items = screen.Get<ButtonEditCheckedMultiSelect>("bcsOtherInfoItem");
                 Assert.Equal(6, items.SelectProperties.DataSource.Rows.Count);
                 Assert.Equal("销售,待发", items.Text);
+            }
+        }
+
+        [Fact]
+        public void SearchFindsTheOrdersOfThePickedStoresAndGoods()
+        {
+            using (Screen screen = new Screen())
+            {
+                screen.FindAndTick("W01", new[] { "C01", "C02", "C03", "C04", "C05" }, new[] { "G001" });
+                DataTable orders = (DataTable)screen.View("dgMain").DataSource;
+                Assert.Equal(new[] { "DD0001", "DD0002", "DD0003", "DD0004" }, orders.Rows.Cast<DataRow>().Select(r => (string)r["OrderID"]));
+                Assert.Equal(new[] { 20, 15, 6, 6 }, orders.Rows.Cast<DataRow>().Select(r => (int)r["NoSortingQuantity"]));
+                Assert.Equal("A01", orders.Rows[0]["AssignScalarID"]);
+                Assert.Equal("订单号", screen.View("dgMain").Columns["OrderID"].Caption);
+            }
+        }
+
+        [Fact]
+        public void SearchWithoutWarehouseAsksForIt()
+        {
+            using (Screen screen = new Screen())
+            {
+                screen.Click("btnSearchOrder", screen.Reply());
+                Assert.Equal(new[] { "请输入仓库" }, screen.Messages);
+                Assert.Null(screen.View("dgMain").DataSource);
+            }
+        }
+
+        [Fact]
+        public void QuotaFiltersTheStoresAndIsLockedOnceStoresArePicked()
+        {
+            using (Screen screen = new Screen())
+            {
+                screen.PickWarehouse("W01");
+                SelectControl quota = screen.Get<SelectControl>("sltAssignScalar");
+                Assert.Equal(new[] { "A01", "A02" }, ((DataTable)quota.DataSource).Rows.Cast<DataRow>().Select(r => (string)r["AssignScalarID"]));
+                screen.PickQuota("A02");
+                CustomerTreeButtonEdit stores = screen.Get<CustomerTreeButtonEdit>("customerTreeButtonEdit1");
+                screen.PickStores("C03");
+                Assert.Equal(new[] { "C03", "C04", "C05" }, stores.SelectProperties.DataSource.Rows.Cast<DataRow>().Select(r => (string)r["Customer_ID"]));
+                Assert.False(quota.Properties.Buttons[0].Enabled);
+
+                ComboBoxEdit orderType = screen.Get<ComboBoxEdit>("cboOrderType");
+                orderType.Focus();
+                orderType.Controls.OfType<ComboBox>().Single().SelectedItem = "补货";
+                screen.Get<Control>("txtManual_ID").Focus();
+                Assert.Equal("", stores.Text);
+                Assert.Empty(stores.SelectData.Rows);
+            }
+        }
+
+        [Fact]
+        public void SelectAllAndThePopupMenuTickAndUntickEveryOrder()
+        {
+            using (Screen screen = new Screen())
+            {
+                screen.FindAndTick("W01", new[] { "C01", "C02", "C04" }, new[] { "G001" });
+                DataTable orders = (DataTable)screen.View("dgMain").DataSource;
+                screen.Get<CheckEdit>("chkSelectAll").Checked = true;
+                Assert.All(orders.Rows.Cast<DataRow>(), r => Assert.True((bool)r["Select"]));
+
+                DataGridView grid = screen.Get<Control>("dgMain").Controls.OfType<DataGridView>().Single();
+                typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 40, grid.ColumnHeadersHeight + 5, 0) });
+                System.Windows.Forms.Form popup = Application.OpenForms.Cast<System.Windows.Forms.Form>().Single(f => f.GetType().Name == "PopupMenuForm");
+                popup.Controls.OfType<Button>().Single(b => b.Text == "清空").PerformClick();
+                Assert.All(orders.Rows.Cast<DataRow>(), r => Assert.False((bool)r["Select"]));
             }
         }
     }
