@@ -496,6 +496,9 @@ namespace Torvoza.Eip
 
                 if (!chkCustomerHorz.Checked)
                 {
+                    // The credit and figures panels load only while empty, so a new detail starts them afresh.
+                    dgCustomerCredit.DataSource = null;
+                    dgOtherInfo.DataSource = null;
                     retDataSet = ScalarSmartSorting.SelectSortingData(dsSelect, dsGoods);
 
                     dgDetail.DataSource = retDataSet.Tables[0];
