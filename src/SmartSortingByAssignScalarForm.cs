@@ -647,7 +647,7 @@ namespace Torvoza.Eip
 
                 // Moves the other-info grid's focus to the same order column, so both grids point
                 // at the same order.
-                if (e.FocusedColumn != null)
+                if (e == null || e.FocusedColumn != null)
                     gvOtherInfoHorz.FocusedColumn = gvOtherInfoHorz.Columns[col.FieldName];
             }
         }
