@@ -363,24 +363,25 @@ namespace Torvoza.Eip
             amount = price * qty;
 
             DataTable dtCredit = dgCustomerCredit.DataSource as DataTable;
-            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '本次配货'");
+            string customerID = ConvertService.ConvertToString(dtDetailHorz.DataSet.Tables["OrderCustomer"].GetDataRowByDataTableSelect("OrderID = '" + orderID + "'")["Customer_ID"]);
+            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '本次配货' AND Customer_ID = '" + customerID + "'");
             if (dr != null) dr["ItemValue"] = amount;
 
-            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '出货订金代付比例'");
+            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '出货订金代付比例' AND Customer_ID = '" + customerID + "'");
             decimal depositRate = ConvertService.ConvertToDecimal(dr["ItemValue"]);
             decimal deposit = amount * depositRate;
-            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '订金代付'");
+            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '订金代付' AND Customer_ID = '" + customerID + "'");
             if (dr != null) dr["ItemValue"] = deposit;
 
             decimal receivable = 0;
-            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '累计应收'");
+            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '累计应收' AND Customer_ID = '" + customerID + "'");
             if (dr != null) receivable = ConvertService.ConvertToDecimal(dr["ItemValue"]);
 
             decimal creditLimit = 0;
-            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '信用额度'");
+            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '信用额度' AND Customer_ID = '" + customerID + "'");
             if (dr != null) creditLimit = ConvertService.ConvertToDecimal(dr["ItemValue"]);
 
-            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '可用信用'");
+            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '可用信用' AND Customer_ID = '" + customerID + "'");
             // Available credit = credit limit - receivable - this allocation + deposit. Example:
             // 10000 - 3000 - 2000 + 600 (rate 0.3) = 5600.
             if (dr != null) dr["ItemValue"] = creditLimit - receivable - amount + deposit;
@@ -397,30 +398,30 @@ namespace Torvoza.Eip
             decimal amount = ConvertService.ConvertToDecimal(dtDetail.Compute("SUM(Amount)", string.Format("Customer_ID = '{0}'", customerID)));
 
             DataTable dtCredit = dgCustomerCredit.DataSource as DataTable;
-            DataRow dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '本次配货'");
+            DataRow dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '本次配货' AND Customer_ID = '" + customerID + "'");
             if (dr != null)
             {
                 dr["ItemValue"] = amount;
             }
 
-            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '出货订金代付比例'");
+            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '出货订金代付比例' AND Customer_ID = '" + customerID + "'");
             decimal depositRate = ConvertService.ConvertToDecimal(dr["ItemValue"]);
             decimal deposit = amount * depositRate;
-            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '订金代付'");
+            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '订金代付' AND Customer_ID = '" + customerID + "'");
             if (dr != null)
             {
                 dr["ItemValue"] = deposit;
             }
 
             decimal receivable = 0;
-            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '累计应收'");
+            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '累计应收' AND Customer_ID = '" + customerID + "'");
             if (dr != null) receivable = ConvertService.ConvertToDecimal(dr["ItemValue"]);
 
             decimal creditLimit = 0;
-            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '信用额度'");
+            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '信用额度' AND Customer_ID = '" + customerID + "'");
             if (dr != null) creditLimit = ConvertService.ConvertToDecimal(dr["ItemValue"]);
 
-            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '可用信用'");
+            dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '可用信用' AND Customer_ID = '" + customerID + "'");
             if (dr != null)
             {
                 dr["ItemValue"] = creditLimit - receivable - amount + deposit;

@@ -8,8 +8,10 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
+using Torvoza.Common;
 using Torvoza.Controls;
 using Torvoza.Core;
+using Torvoza.Fgs.Agent;
 using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -200,9 +202,26 @@ namespace Torvoza.Eip.Tests
             return ((DataTable)view.DataSource).Select(filter).Single();
         }
 
+        /// <summary>
+        /// Usable stock of one size as a fresh server query gives it (the query the form repeats at save time).
+        /// </summary>
+        public static int FreshUsableStock(string assignScalarID, string orderID, string goodsNo, string colorID, string fieldName)
+        {
+            DataSet ds = ScalarSmartSorting.SelectSortingDataForCustomerHorizontal("W01", OneValue("OrderID", orderID), OneValue("Goods_No", goodsNo), assignScalarID, "期货");
+            return (int)ds.Tables[0].Select(string.Format("ColorID = '{0}' AND FieldName = '{1}'", colorID, fieldName)).Single()["UsableStockQuantity"];
+        }
+
         public void Dispose()
         {
             Form.Dispose();
+        }
+
+        private static DataSet OneValue(string column, string value)
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add(column);
+            table.Rows.Add(value);
+            return table.GetDataTableDataSet();
         }
 
         private static bool Press(System.Windows.Forms.Form dialog, Func<Button, bool> which)

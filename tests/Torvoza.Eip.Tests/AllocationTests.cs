@@ -1,0 +1,63 @@
+using System.Data;
+using System.Linq;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Views.Grid;
+using Xunit;
+
+namespace Torvoza.Eip.Tests
+{
+    public class AllocationTests
+    {
+        private static decimal Credit(Screen screen, string customerID, string item)
+        {
+            return (decimal)Screen.Row(screen.View("dgCustomerCredit"), string.Format("Customer_ID = '{0}' AND ItemName = '{1}'", customerID, item))["ItemValue"];
+        }
+
+        [Fact]
+        public void TypedQuantityIsCheckedKeptReservedAndChargedToTheFocusedStore()
+        {
+            using (Screen screen = new Screen())
+            {
+                screen.FindAndTick("W01", new[] { "C01", "C02" }, new[] { "G001" }, "DD0001", "DD0002");
+                screen.Click("btnNext");
+                GridView detail = screen.View("dgDetail");
+                int c02 = Screen.RowOf(detail, "OrderID", "DD0002");
+
+                Screen.SetCell(detail, c02, "S2", 3);
+                Assert.Equal(3, detail.GetRowCellValue(c02, "S2"));
+                Assert.Equal(7, Screen.FreshUsableStock("A01", "DD0002", "G001", "01", "S2"));
+                Assert.Equal(50000m - 60000m - 585m + 117m, Credit(screen, "C02", "可用信用"));
+                Assert.Equal(70000m, Credit(screen, "C01", "可用信用"));
+
+                screen.Answer(() => Screen.SetCell(detail, c02, "S1", 4), screen.Reply());
+                screen.Answer(() => Screen.SetCell(detail, c02, "S1", -1), screen.Reply());
+                Screen.SetCell(detail, Screen.RowOf(detail, "OrderID", "DD0001"), "S3", 4);
+                screen.Answer(() => Screen.SetCell(detail, c02, "S3", 3), screen.Reply());
+                Assert.Equal(new[] { "配货数不能大于欠数", "配货数不能为负数", "配货数不能大于可用库存" }, screen.Messages);
+                Assert.Equal(0, detail.GetRowCellValue(c02, "S1"));
+                Assert.Equal(0, detail.GetRowCellValue(c02, "S3"));
+            }
+        }
+
+        [Fact]
+        public void TypedQuantityInTheHorizontalLayoutIsReservedAndChargedToTheOrdersStore()
+        {
+            using (Screen screen = new Screen())
+            {
+                screen.FindAndTick("W01", new[] { "C01", "C02" }, new[] { "G001" }, "DD0001", "DD0002");
+                screen.Get<CheckEdit>("chkCustomerHorz").Checked = true;
+                screen.Click("btnNext");
+                GridView detail = screen.View("dgDetailHorz");
+
+                Screen.SetCell(detail, 1, "DD0002", 3);
+                Assert.Equal(3, detail.GetRowCellValue(1, "SumAssignQuantity"));
+                Assert.Equal(7, Screen.FreshUsableStock("A01", "DD0002", "G001", "01", "S2"));
+                Assert.Equal(50000m - 60000m - 585m + 117m, Credit(screen, "C02", "可用信用"));
+
+                screen.Answer(() => Screen.SetCell(detail, 1, "DD0001", 5), screen.Reply());
+                Assert.Equal(new[] { "配货数不能大于欠数" }, screen.Messages);
+                Assert.Equal(0, detail.GetRowCellValue(1, "DD0001"));
+            }
+        }
+    }
+}
