@@ -39,6 +39,49 @@ namespace Torvoza.Eip.Tests
             }
         }
 
+        private static int[] Sizes(GridView detail, string orderID, string colorID)
+        {
+            DataRow row = Screen.Row(detail, string.Format("OrderID = '{0}' AND ColorID = '{1}'", orderID, colorID));
+            return Enumerable.Range(1, 6).Select(i => (int)row["S" + i]).ToArray();
+        }
+
+        [Fact]
+        public void AutomaticAllocationGivesOwedCappedByStockAndReservesIt()
+        {
+            using (Screen screen = new Screen())
+            {
+                screen.FindAndTick("W01", new[] { "C01", "C02" }, new[] { "G001" }, "DD0001", "DD0002");
+                screen.Click("btnNext");
+                screen.ChooseMenuItem("btnSorting", "自动配货");
+                GridView detail = screen.View("dgDetail");
+                Assert.Equal(new[] { 2, 4, 4, 2, 1, 1 }, Sizes(detail, "DD0001", "01"));
+                Assert.Equal(new[] { 3, 5, 2, 2, 0, 0 }, Sizes(detail, "DD0002", "01"));
+                Assert.Equal(new[] { 1, 2, 2, 1, 0, 0 }, Sizes(detail, "DD0001", "02"));
+                Assert.Equal(0, Screen.FreshUsableStock("A01", "DD0002", "G001", "01", "S3"));
+                Assert.Equal(1, Screen.FreshUsableStock("A01", "DD0002", "G001", "01", "S2"));
+            }
+        }
+
+        [Fact]
+        public void PerStoreAllocationTouchesOnlyTheFocusedStoreAndPacksRoundDownToWholeBoxes()
+        {
+            using (Screen screen = new Screen())
+            {
+                screen.FindAndTick("W01", new[] { "C01", "C02" }, new[] { "G001" }, "DD0001", "DD0002");
+                screen.Click("btnNext");
+                GridView detail = screen.View("dgDetail");
+                detail.FocusedRowHandle = Screen.RowOf(detail, "OrderID", "DD0002");
+                screen.ChooseMenuItem("btnSorting", "按店铺配货");
+                Assert.Equal(new[] { 3, 5, 4, 2, 0, 0 }, Sizes(detail, "DD0002", "01"));
+                Assert.Equal(new int[6], Sizes(detail, "DD0001", "01"));
+
+                screen.ChooseMenuItem("btnSorting", "按手数配货");
+                Assert.Equal(new[] { 1, 2, 2, 1, 0, 0 }, Sizes(detail, "DD0001", "01"));
+                Assert.Equal(new int[6], Sizes(detail, "DD0002", "01"));
+                Assert.Equal(4, Screen.FreshUsableStock("A01", "DD0002", "G001", "01", "S3"));
+            }
+        }
+
         [Fact]
         public void TypedQuantityInTheHorizontalLayoutIsReservedAndChargedToTheOrdersStore()
         {

@@ -87,6 +87,7 @@ namespace Torvoza.Eip.Tests
                 Assert.All(orders.Rows.Cast<DataRow>(), r => Assert.True((bool)r["Select"]));
 
                 DataGridView grid = screen.Get<Control>("dgMain").Controls.OfType<DataGridView>().Single();
+                // A right click on the rows (not on the column headers) opens the popup menu.
                 typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 40, grid.ColumnHeadersHeight + 5, 0) });
                 System.Windows.Forms.Form popup = Application.OpenForms.Cast<System.Windows.Forms.Form>().Single(f => f.GetType().Name == "PopupMenuForm");

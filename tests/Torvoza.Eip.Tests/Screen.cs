@@ -85,6 +85,16 @@ namespace Torvoza.Eip.Tests
         }
 
         /// <summary>
+        /// Presses the button that opens a popup menu, then the menu's item.
+        /// </summary>
+        public void ChooseMenuItem(string buttonName, string item)
+        {
+            Click(buttonName);
+            System.Windows.Forms.Form popup = Application.OpenForms.Cast<System.Windows.Forms.Form>().Single(f => f.GetType().Name == "PopupMenuForm");
+            Press(popup, b => b.Text == item);
+        }
+
+        /// <summary>
         /// A message box: keeps its text and presses the button of result.
         /// </summary>
         public Func<System.Windows.Forms.Form, bool> Reply(DialogResult result = DialogResult.OK)
