@@ -599,6 +599,7 @@ namespace Torvoza.Eip
             bteTemp.Name = "bteTemp";
             bteTemp.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new DevExpress.XtraEditors.Controls.EditorButton() });
             bteTemp.Properties.ReadOnly = true;
+            bteTemp.Properties.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(bteTemp_ButtonClick);
             bteTemp.Size = new System.Drawing.Size(135, 20);
             bteTemp.TabIndex = 35;
             // 
