@@ -586,7 +586,7 @@ namespace Torvoza.Eip
             bcsOtherInfoItem.Name = "bcsOtherInfoItem";
             bcsOtherInfoItem.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Right), new DevExpress.XtraEditors.Controls.EditorButton() });
             bcsOtherInfoItem.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.HideTextEditor;
-            bcsOtherInfoItem.Properties.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(buttonEditCheckedMultiSelect1_Properties_ButtonClick);
+            bcsOtherInfoItem.Properties.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(bcsOtherInfoItem_ButtonClick);
             bcsOtherInfoItem.Size = new System.Drawing.Size(185, 20);
             bcsOtherInfoItem.TabIndex = 34;
             // 
