@@ -536,7 +536,7 @@ namespace Torvoza.Eip
             BusinessCommon.SetGridViewSizeFieldCaption(gvDetail, sizeList, CacheManager.MaxSizeCount, false);
 
             // 设置数量列
-            SetSizeColumnEdit(gvDetail.FocusedColumn.FieldName);
+            if (BusinessCommon.IsSizeColumn(gvDetail.FocusedColumn.FieldName)) SetSizeColumnEdit(gvDetail.FocusedColumn.FieldName);
 
             //显示客户信用度
             if (dgCustomerCredit.DataSource == null)

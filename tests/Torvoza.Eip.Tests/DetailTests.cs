@@ -25,6 +25,7 @@ namespace Torvoza.Eip.Tests
                 Assert.Equal(3, detail.RowCount);
                 Assert.Equal("DD0001", detail.GetFocusedRowCellValue("OrderID"));
                 Assert.Equal("XL", detail.Columns["S4"].Caption);
+                Assert.False(detail.Columns["Goods_No"].OptionsColumn.AllowEdit);
 
                 GridView figures = screen.View("dgOtherInfo");
                 Assert.Equal(new[] { "额度可用库存", "欠数", "订数", "吊牌价", "折扣", "结算价", "销售", "待发" },
