@@ -63,6 +63,21 @@ namespace Torvoza.Eip.Tests
         }
 
         [Fact]
+        public void AutomaticAllocationInTheHorizontalLayoutFillsTheOrderColumnsInTurn()
+        {
+            using (Screen screen = new Screen())
+            {
+                screen.FindAndTick("W01", new[] { "C01", "C02" }, new[] { "G001" }, "DD0001", "DD0002");
+                screen.Get<CheckEdit>("chkCustomerHorz").Checked = true;
+                screen.Click("btnNext");
+                screen.ChooseMenuItem("btnSorting", "自动配货");
+                DataRow large = Screen.Row(screen.View("dgDetailHorz"), "ColorID = '01' AND FieldName = 'S3'");
+                Assert.Equal(new object[] { 4, 2, 6 }, new[] { "DD0001", "DD0002", "SumAssignQuantity" }.Select(f => large[f]));
+                Assert.Equal(0, Screen.FreshUsableStock("A01", "DD0002", "G001", "01", "S3"));
+            }
+        }
+
+        [Fact]
         public void PerStoreAllocationTouchesOnlyTheFocusedStoreAndPacksRoundDownToWholeBoxes()
         {
             using (Screen screen = new Screen())

@@ -25,6 +25,7 @@ namespace Torvoza.Eip.Tests
                 ButtonEditCheckedMultiSelect items = screen.Get<ButtonEditCheckedMultiSelect>("bcsOtherInfoItem");
                 Assert.Equal(6, items.SelectProperties.DataSource.Rows.Count);
                 Assert.Equal("销售,待发", items.Text);
+                Assert.Equal(SplitPanelVisibility.Panel1, screen.Get<SplitContainerControl>("splitContainerControl5").PanelVisibility);
             }
         }
 
