@@ -287,7 +287,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             int previous = focusedRowHandle;
             table = newTable;
             dataView = newTable == null ? null : new DataView(newTable);
-            if (dataView != null) dataView.RowFilter = activeFilterString;
+            if (dataView != null)
+            {
+                dataView.RowFilter = activeFilterString;
+                // The form also writes quantities straight into the table; the footer follows every change.
+                dataView.ListChanged += delegate { UpdateFooter(); };
+            }
             if (columns.Count == 0) AddColumns();
             focusedRowHandle = RowCount > 0 ? 0 : -1;
             if (focusedColumn == null || !columns.Items.Contains(focusedColumn)) focusedColumn = FirstVisibleColumn();
