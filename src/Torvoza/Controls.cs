@@ -34,6 +34,17 @@ namespace Torvoza.Controls
             grid.Dock = DockStyle.Fill;
             return grid;
         }
+
+        /// <summary>
+        /// Shows only the listed fields, under the captions given by position.
+        /// </summary>
+        internal void ShowFields(string[] fields, string[] captions)
+        {
+            GridView view = (GridView)MainView;
+            foreach (GridColumn col in view.Columns) col.Visible = Array.IndexOf(fields, col.FieldName) >= 0;
+            view.GridViewSetCaption("", fields, captions);
+            view.BestFitColumns();
+        }
     }
 
     /// <summary>
@@ -82,11 +93,9 @@ namespace Torvoza.Controls
         {
             lblFilter.Text = FilterTagID;
             grid.DataSource = FilterTable;
-            foreach (GridColumn col in View.Columns) col.Visible = Array.IndexOf(FieldList, col.FieldName) >= 0;
-            View.GridViewSetCaption("", FieldList, FieldCaptionList);
+            grid.ShowFields(FieldList, FieldCaptionList);
             txtFilter.Text = FilterValueID;
             ApplyFilter();
-            View.BestFitColumns();
             base.OnLoad(e);
         }
 

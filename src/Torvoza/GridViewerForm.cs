@@ -2,16 +2,13 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Grid;
 using Torvoza.Controls;
 
 namespace Torvoza.Common
 {
     public class GridViewerForm : System.Windows.Forms.Form
     {
-        private readonly DevGridControl grid = new DevGridControl();
-        private readonly GridView view = new GridView();
+        private readonly DevGridControl grid = DevGridControl.Create(false);
 
         public GridViewerForm(DataTable data)
         {
@@ -21,10 +18,6 @@ namespace Torvoza.Common
             btnOK.Text = "确定";
             btnOK.DialogResult = DialogResult.OK;
             btnOK.Dock = DockStyle.Bottom;
-            view.OptionsBehavior.Editable = false;
-            grid.Dock = DockStyle.Fill;
-            grid.MainView = view;
-            view.GridControl = grid;
             Controls.Add(grid);
             Controls.Add(btnOK);
             AcceptButton = btnOK;
@@ -43,10 +36,7 @@ namespace Torvoza.Common
 
         protected override void OnLoad(EventArgs e)
         {
-            string[] fields = FieldListStrings.Split(',');
-            foreach (GridColumn col in view.Columns) col.Visible = Array.IndexOf(fields, col.FieldName) >= 0;
-            view.GridViewSetCaption("", fields, FieldCaptionListStrings.Split(','));
-            view.BestFitColumns();
+            grid.ShowFields(FieldListStrings.Split(','), FieldCaptionListStrings.Split(','));
             base.OnLoad(e);
         }
     }
