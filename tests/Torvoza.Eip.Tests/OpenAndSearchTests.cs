@@ -35,6 +35,7 @@ namespace Torvoza.Eip.Tests
             using (Screen screen = new Screen())
             {
                 screen.FindAndTick("W01", new[] { "C01", "C02", "C03", "C04", "C05" }, new[] { "G001" });
+                Assert.Equal("W01/总仓", screen.Get<SelectControl>("sltWarehouse").Text);
                 DataTable orders = (DataTable)screen.View("dgMain").DataSource;
                 Assert.Equal(new[] { "DD0001", "DD0002", "DD0003", "DD0004" }, orders.Rows.Cast<DataRow>().Select(r => (string)r["OrderID"]));
                 Assert.Equal(new[] { 20, 15, 6, 6 }, orders.Rows.Cast<DataRow>().Select(r => (int)r["NoSortingQuantity"]));
