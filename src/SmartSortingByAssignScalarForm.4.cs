@@ -516,6 +516,36 @@ namespace Torvoza.Eip
             }
 
             DataTable dt = Torvoza.Fgs.Agent.Generic.SelectTableDataByID("dictBoxDetail", "", "", "");
+            if (chkCustomerHorz.Checked)
+            {
+                // Horizontally, the size rows of one goods/colour/length stand for one vertical row's
+                // S1..Sn, and each order column is packed on its own by the same rule.
+                foreach (DataRow drGroup in dtDetail.DefaultView.ToTable(true, new string[] { "Goods_No", "ColorID", "Long", "Definition1" }).Rows)
+                {
+                    DataRow dr1 = GenericCommon.GetDataRowByDataTableSelect(dt, string.Format("BoxType = '{0}'", ConvertService.ConvertToString(drGroup["Definition1"])));
+                    DataRow[] drSizes = dtDetail.Select(string.Format("Goods_No = '{0}' AND ColorID = '{1}' AND Long = '{2}'", drGroup["Goods_No"], drGroup["ColorID"], drGroup["Long"]));
+                    foreach (GridColumn gc in gvDetailHorz.Columns)
+                    {
+                        if (!IsCustomerColumn(gc)) continue;
+                        int minValue = 0;
+                        for (int i = 0; i < drSizes.Length; i++)
+                        {
+                            if (i == 0 || ConvertService.ConvertToInt(drSizes[i][gc.FieldName]) < minValue)
+                            {
+                                minValue = ConvertService.ConvertToInt(drSizes[i][gc.FieldName]);
+                            }
+                        }
+
+                        foreach (DataRow dr in drSizes)
+                        {
+                            dr[gc.FieldName] = dr1 == null ? 0 : minValue * ConvertService.ConvertToInt(dr1[ConvertService.ConvertToString(dr["FieldName"])]);
+                        }
+                    }
+                }
+
+                return;
+            }
+
             // Rows whose box type has a definition are rescaled to whole boxes. The smallest size
             // quantity gives the box count, which is then multiplied by the box's per-size
             // quantities. For example, sizes 3,5,4 with a box of 1,2,1 become 3,6,3. Rows whose

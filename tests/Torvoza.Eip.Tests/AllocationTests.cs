@@ -39,8 +39,12 @@ namespace Torvoza.Eip.Tests
             }
         }
 
-        private static int[] Sizes(GridView detail, string orderID, string colorID)
+        private static int[] Sizes(GridView detail, string orderID, string colorID, bool horizontal = false)
         {
+            if (horizontal)
+            {
+                return Enumerable.Range(1, 6).Select(i => (int)Screen.Row(detail, string.Format("ColorID = '{0}' AND FieldName = 'S{1}'", colorID, i))[orderID]).ToArray();
+            }
             DataRow row = Screen.Row(detail, string.Format("OrderID = '{0}' AND ColorID = '{1}'", orderID, colorID));
             return Enumerable.Range(1, 6).Select(i => (int)row["S" + i]).ToArray();
         }
@@ -74,6 +78,23 @@ namespace Torvoza.Eip.Tests
                 DataRow large = Screen.Row(screen.View("dgDetailHorz"), "ColorID = '01' AND FieldName = 'S3'");
                 Assert.Equal(new object[] { 4, 2, 6 }, new[] { "DD0001", "DD0002", "SumAssignQuantity" }.Select(f => large[f]));
                 Assert.Equal(0, Screen.FreshUsableStock("A01", "DD0002", "G001", "01", "S3"));
+            }
+        }
+
+        [Fact]
+        public void PacksInTheHorizontalLayoutRoundEachOrderColumnDownToWholeBoxes()
+        {
+            using (Screen screen = new Screen())
+            {
+                screen.FindAndTick("W01", new[] { "C01" }, new[] { "G001" }, "DD0001");
+                screen.Get<CheckEdit>("chkCustomerHorz").Checked = true;
+                screen.Click("btnNext");
+                screen.ChooseMenuItem("btnSorting", "按手数配货");
+                GridView detail = screen.View("dgDetailHorz");
+                Assert.Equal(new[] { 1, 2, 2, 1, 0, 0 }, Sizes(detail, "DD0001", "01", horizontal: true));
+                Assert.Equal(new int[6], Sizes(detail, "DD0001", "02", horizontal: true));
+                Assert.Equal(2, Screen.Row(detail, "ColorID = '01' AND FieldName = 'S3'")["SumAssignQuantity"]);
+                Assert.Equal(4, Screen.FreshUsableStock("A01", "DD0002", "G001", "01", "S3"));
             }
         }
 
