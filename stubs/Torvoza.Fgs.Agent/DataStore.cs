@@ -353,6 +353,13 @@ namespace Torvoza.Fgs.Agent
                     return Minus(Ordered(orderID, key), Allocated(orderID, key));
                 case "OrderDetail":
                     return Ordered(orderID, key);
+                case "BalanceScalar":
+                    return Sum(LineRows("AssignScalarDetail", key, "AssignScalarID", assignScalarID));
+                case "FuturesNoSorting":
+                    HashSet<string> futures = new HashSet<string>(Rows("Orders", "Customer_ID", customerID, "Type", "期货", "Warehouse_No", warehouseNo)
+                        .Select(row => Str(row, "OrderID")));
+                    return Minus(Sum(LineRows("OrderDetail", key).Where(row => futures.Contains(Str(row, "OrderID")))),
+                        Sum(LineRows("SortingDetail", key).Where(row => futures.Contains(Str(row, "OrderID")))));
                 default:
                     return Sum(LineRows("GoodsInfo", key, "Customer_ID", customerID, "ItemKey", item));
             }

@@ -159,6 +159,7 @@ namespace Torvoza.Fgs.Agent
                     row["ItemKey"] = itemKey;
                     row["ItemName"] = item["ItemCaption"];
                     int quantity = 0;
+                    decimal amount = 0;
                     DataRow firstLine = null;
                     foreach (string orderID in orderIDs)
                     {
@@ -174,8 +175,10 @@ namespace Torvoza.Fgs.Agent
                         int figure = store.Figure(itemKey, warehouseNo, assignScalarID, store.OrderCustomer(orderID), orderID, key)[index];
                         row[orderID] = figure;
                         quantity += figure;
+                        amount += figure * DataStore.Dec(line["UnitPrice"]);
                     }
                     SetPrices(row, firstLine, quantity);
+                    row["BalanceAmount"] = amount;
                 }
             }
             return DataStore.InSet(result);

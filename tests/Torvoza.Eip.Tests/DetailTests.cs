@@ -19,6 +19,7 @@ namespace Torvoza.Eip.Tests
             using (Screen screen = new Screen())
             {
                 screen.FindAndTick("W01", QuotaStores, new[] { "G001" }, "DD0001", "DD0002");
+                screen.ClickEditButton("bcsOtherInfoItem", 1, Screen.TickRows("ItemName", new[] { "BalanceScalar", "FuturesNoSorting" }));
                 screen.Click("btnNext");
                 Assert.Same(screen.Get<XtraTabPage>("xtraTabPage2"), screen.Get<XtraTabControl>("xtraTabControl1").SelectedTabPage);
                 GridView detail = screen.View("dgDetail");
@@ -28,10 +29,12 @@ namespace Torvoza.Eip.Tests
                 Assert.False(detail.Columns["Goods_No"].OptionsColumn.AllowEdit);
 
                 GridView figures = screen.View("dgOtherInfo");
-                Assert.Equal(new[] { "额度可用库存", "欠数", "订数", "吊牌价", "折扣", "结算价", "销售", "待发" },
+                Assert.Equal(new[] { "额度可用库存", "欠数", "订数", "吊牌价", "折扣", "结算价", "销售", "额度库存", "待发", "期货未配" },
                     Enumerable.Range(0, figures.RowCount).Select(i => figures.GetRowCellValue(i, "ItemName")));
                 Assert.Equal(10, figures.GetRowCellValue(0, "S2"));
                 Assert.Equal(4, figures.GetRowCellValue(1, "S2"));
+                Assert.Equal(new object[] { 6, 10, 6, 5, 2, 2, 3, 5, 5, 3, 1, 1 },
+                    new[] { 7, 9 }.SelectMany(i => Enumerable.Range(1, 6).Select(s => figures.GetRowCellValue(i, "S" + s))));
 
                 GridView credit = screen.View("dgCustomerCredit");
                 Assert.Equal(new[] { "信用额度", "累计应收", "本次配货", "订金代付", "可用信用" },

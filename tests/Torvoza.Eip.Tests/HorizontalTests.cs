@@ -23,7 +23,7 @@ namespace Torvoza.Eip.Tests
                 detail.FocusedRowHandle = 1;
                 GridView figures = screen.View("dgOtherInfoHorz");
                 Assert.Equal("欠数", figures.GetRowCellValue(0, "ItemName"));
-                Assert.Equal(new object[] { "M", 4m, 5m }, new[] { "Size", "DD0001", "DD0002" }.Select(f => figures.GetRowCellValue(0, f)));
+                Assert.Equal(new object[] { "M", 4m, 5m, 9, 1695m }, new[] { "Size", "DD0001", "DD0002", "Quantity", "BalanceAmount" }.Select(f => figures.GetRowCellValue(0, f)));
 
                 detail.FocusedColumn = detail.Columns["DD0002"];
                 GridView credit = screen.View("dgCustomerCredit");
