@@ -39,7 +39,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public GridView()
         {
-            columns = new GridColumnCollection(this);
+            columns = new GridColumnCollection();
             dataGridView.Dock = DockStyle.Fill;
             dataGridView.AutoGenerateColumns = false;
             dataGridView.ReadOnly = true;
@@ -124,7 +124,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (previous >= 0 && previous < RowCount) Quietly(dataView[previous].EndEdit);
                 focusedRowHandle = value;
                 MoveCurrentCell();
-                if (FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs(previous, value));
+                if (FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs());
             }
         }
 
@@ -136,10 +136,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (value == focusedColumn) return;
                 CloseEditor();
                 HideEditor();
-                GridColumn previous = focusedColumn;
                 focusedColumn = value;
                 MoveCurrentCell();
-                if (FocusedColumnChanged != null) FocusedColumnChanged(this, new FocusedColumnChangedEventArgs(previous, value));
+                if (FocusedColumnChanged != null) FocusedColumnChanged(this, new FocusedColumnChangedEventArgs(value));
             }
         }
 
@@ -201,12 +200,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public GridHitInfo CalcHitInfo(Point p)
         {
-            DataGridView.HitTestInfo hit = dataGridView.HitTest(p.X, p.Y);
             GridHitInfo info = new GridHitInfo();
             info.InColumnPanel = dataGridView.ColumnHeadersVisible && p.Y < dataGridView.ColumnHeadersHeight;
-            info.InRow = hit.RowIndex >= 0;
-            info.RowHandle = hit.RowIndex;
-            info.Column = hit.ColumnIndex >= 0 ? ColumnAt(hit.ColumnIndex) : null;
             return info;
         }
 
@@ -280,11 +275,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             control.Controls.Add(footer);
         }
 
-        // Called by GridControl.DataSource before DataSourceChanged; returns the previous row.
-        internal int Bind(DataTable newTable)
+        // Called by GridControl.DataSource before DataSourceChanged.
+        internal void Bind(DataTable newTable)
         {
             HideEditor();
-            int previous = focusedRowHandle;
             table = newTable;
             dataView = newTable == null ? null : new DataView(newTable);
             if (dataView != null)
@@ -297,17 +291,16 @@ namespace DevExpress.XtraGrid.Views.Grid
             focusedRowHandle = RowCount > 0 ? 0 : -1;
             if (focusedColumn == null || !columns.Items.Contains(focusedColumn)) focusedColumn = FirstVisibleColumn();
             RebuildGrid();
-            return previous;
         }
 
-        internal void AfterBind(int previousRow)
+        internal void AfterBind()
         {
             UpdateFooter();
-            if (RowCount > 0 && FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs(previousRow, 0));
+            if (RowCount > 0 && FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs());
         }
 
         // One DataGridView column per GridColumn whose field is in the table.
-        internal void RebuildGrid()
+        private void RebuildGrid()
         {
             HideEditor();
             Quietly(delegate
@@ -381,7 +374,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (!row.IsEdit) row.BeginEdit();
                 row[column.FieldName] = e.Value ?? DBNull.Value;
             });
-            if (CellValueChanged != null) CellValueChanged(this, new CellValueChangedEventArgs(rowHandle, column, e.Value));
+            if (CellValueChanged != null) CellValueChanged(this, new CellValueChangedEventArgs(rowHandle, column));
             dataGridView.Invalidate();
             UpdateFooter();
             return true;
@@ -510,7 +503,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 : Convert.ToString(value);
             if (CustomColumnDisplayText != null)
             {
-                CustomColumnDisplayTextEventArgs args = new CustomColumnDisplayTextEventArgs(e.RowIndex, column, value, text);
+                CustomColumnDisplayTextEventArgs args = new CustomColumnDisplayTextEventArgs(column, value, text);
                 CustomColumnDisplayText(this, args);
                 text = args.DisplayText;
             }

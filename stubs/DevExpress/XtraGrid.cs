@@ -48,9 +48,9 @@ namespace DevExpress.XtraGrid
                 if (dataSource == value) return;
                 dataSource = value;
                 GridView view = mainView as GridView;
-                int previousRow = view == null ? -1 : view.Bind(value as DataTable);
+                if (view != null) view.Bind(value as DataTable);
                 if (DataSourceChanged != null) DataSourceChanged(this, EventArgs.Empty);
-                if (view != null) view.AfterBind(previousRow);
+                if (view != null) view.AfterBind();
             }
         }
 
@@ -180,41 +180,16 @@ namespace DevExpress.XtraGrid.Columns
     public class GridColumnCollection : IEnumerable<GridColumn>
     {
         private readonly List<GridColumn> items = new List<GridColumn>();
-        private readonly GridView view;
-
-        internal GridColumnCollection(GridView view)
-        {
-            this.view = view;
-        }
 
         public int Count
         {
             get { return items.Count; }
         }
 
-        public GridColumn this[int index]
-        {
-            get { return items[index]; }
-        }
-
         // null when there is no such column.
         public GridColumn this[string fieldName]
         {
             get { return items.Find(column => column.FieldName == fieldName); }
-        }
-
-        public GridColumn AddField(string fieldName)
-        {
-            GridColumn column = new GridColumn(view, fieldName);
-            items.Add(column);
-            view.RebuildGrid();
-            return column;
-        }
-
-        public void Clear()
-        {
-            items.Clear();
-            view.RebuildGrid();
         }
 
         public IEnumerator<GridColumn> GetEnumerator()
@@ -271,28 +246,16 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
-        {
-            PrevFocusedRowHandle = prevFocusedRowHandle;
-            FocusedRowHandle = focusedRowHandle;
-        }
-
-        public int PrevFocusedRowHandle { get; private set; }
-
-        public int FocusedRowHandle { get; private set; }
     }
 
     public delegate void FocusedColumnChangedEventHandler(object sender, FocusedColumnChangedEventArgs e);
 
     public class FocusedColumnChangedEventArgs : EventArgs
     {
-        public FocusedColumnChangedEventArgs(GridColumn prevFocusedColumn, GridColumn focusedColumn)
+        public FocusedColumnChangedEventArgs(GridColumn focusedColumn)
         {
-            PrevFocusedColumn = prevFocusedColumn;
             FocusedColumn = focusedColumn;
         }
-
-        public GridColumn PrevFocusedColumn { get; private set; }
 
         public GridColumn FocusedColumn { get; private set; }
     }
@@ -301,33 +264,27 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class CellValueChangedEventArgs : EventArgs
     {
-        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
+        public CellValueChangedEventArgs(int rowHandle, GridColumn column)
         {
             RowHandle = rowHandle;
             Column = column;
-            Value = value;
         }
 
         public int RowHandle { get; private set; }
 
         public GridColumn Column { get; private set; }
-
-        public object Value { get; private set; }
     }
 
     public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
 
     public class CustomColumnDisplayTextEventArgs : EventArgs
     {
-        public CustomColumnDisplayTextEventArgs(int rowHandle, GridColumn column, object value, string displayText)
+        public CustomColumnDisplayTextEventArgs(GridColumn column, object value, string displayText)
         {
-            RowHandle = rowHandle;
             Column = column;
             Value = value;
             DisplayText = displayText;
         }
-
-        public int RowHandle { get; private set; }
 
         public GridColumn Column { get; private set; }
 
@@ -339,14 +296,11 @@ namespace DevExpress.XtraGrid.Views.Base
     public enum ShowFilterPanelMode
     {
         Default,
-        ShowAlways,
         Never
     }
 
     public enum ScrollVisibility
     {
-        Never,
-        Always,
         Auto
     }
 }
@@ -356,12 +310,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     public class GridHitInfo
     {
         public bool InColumnPanel { get; internal set; }
-
-        public bool InRow { get; internal set; }
-
-        public int RowHandle { get; internal set; }
-
-        public GridColumn Column { get; internal set; }
     }
 }
 
