@@ -41,10 +41,6 @@ namespace DevExpress.XtraEditors.Repository
     {
     }
 
-    public class RepositoryItemMemoEdit : RepositoryItemTextEdit
-    {
-    }
-
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit
     {
         private readonly EditorButtonCollection buttons = new EditorButtonCollection();

@@ -26,8 +26,6 @@ namespace DevExpress.XtraEditors
             properties.Changed += delegate { Sync(); };
         }
 
-        public event EventHandler EditValueChanged;
-
         public RepositoryItem Properties
         {
             get { return properties; }
@@ -76,7 +74,6 @@ namespace DevExpress.XtraEditors
 
         protected virtual void OnEditValueChanged()
         {
-            if (EditValueChanged != null) EditValueChanged(this, EventArgs.Empty);
         }
 
         protected void OnUserChange(object value)
@@ -128,11 +125,6 @@ namespace DevExpress.XtraEditors
             Host(textBox);
         }
 
-        public new RepositoryItemTextEdit Properties
-        {
-            get { return (RepositoryItemTextEdit)base.Properties; }
-        }
-
         protected internal TextBox InnerTextBox
         {
             get { return textBox; }
@@ -152,15 +144,10 @@ namespace DevExpress.XtraEditors
     public class MemoEdit : TextEdit
     {
         public MemoEdit()
-            : base(new RepositoryItemMemoEdit())
+            : base(new RepositoryItemTextEdit())
         {
             InnerTextBox.Multiline = true;
             InnerTextBox.ScrollBars = ScrollBars.Vertical;
-        }
-
-        public new RepositoryItemMemoEdit Properties
-        {
-            get { return (RepositoryItemMemoEdit)base.Properties; }
         }
     }
 
@@ -241,16 +228,6 @@ namespace DevExpress.XtraEditors
         {
             get { return (bool)EditValue; }
             set { EditValue = value; }
-        }
-
-        public override object EditValue
-        {
-            get { return base.EditValue; }
-            set
-            {
-                string text = Convert.ToString(value);
-                base.EditValue = value is bool ? value : text == "1" || string.Equals(text, "True", StringComparison.OrdinalIgnoreCase);
-            }
         }
 
         protected override void UpdateProperties()
@@ -374,13 +351,10 @@ namespace DevExpress.XtraEditors
         public ComboBoxEdit()
             : base(new RepositoryItemComboBox())
         {
+            comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             comboBox.SelectedIndexChanged += delegate
             {
                 if (comboBox.SelectedIndex >= 0) OnUserChange(comboBox.SelectedItem);
-            };
-            comboBox.TextChanged += delegate
-            {
-                if (comboBox.DropDownStyle == ComboBoxStyle.DropDown) OnUserChange(comboBox.Text);
             };
             Host(comboBox);
         }
@@ -392,7 +366,6 @@ namespace DevExpress.XtraEditors
 
         protected override void UpdateProperties()
         {
-            comboBox.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
             comboBox.Items.Clear();
             foreach (object item in Properties.Items) comboBox.Items.Add(item);
         }
@@ -400,7 +373,6 @@ namespace DevExpress.XtraEditors
         protected override void UpdateDisplay()
         {
             comboBox.SelectedIndex = EditValue == null ? -1 : comboBox.Items.IndexOf(EditValue);
-            if (comboBox.DropDownStyle == ComboBoxStyle.DropDown) comboBox.Text = Text;
         }
     }
 
@@ -427,18 +399,7 @@ namespace DevExpress.XtraEditors
 
         protected override void UpdateProperties()
         {
-            switch (Properties.SizeMode)
-            {
-                case PictureSizeMode.Clip:
-                    pictureBox.SizeMode = PictureBoxSizeMode.Normal;
-                    break;
-                case PictureSizeMode.Stretch:
-                    pictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
-                    break;
-                default:
-                    pictureBox.SizeMode = PictureBoxSizeMode.Zoom;
-                    break;
-            }
+            pictureBox.SizeMode = PictureBoxSizeMode.Zoom;
             if (Properties.Appearance.Options.UseBackColor) pictureBox.BackColor = Properties.Appearance.BackColor;
         }
 
@@ -482,7 +443,6 @@ namespace DevExpress.XtraEditors
     public class SplitContainerControl : SplitContainer
     {
         private int pendingPosition = -1;
-        private SplitFixedPanel fixedPanel;
         private SplitPanelVisibility panelVisibility;
 
         public SplitContainerControl()
@@ -493,14 +453,12 @@ namespace DevExpress.XtraEditors
         // Horizontal = panels side by side.
         public bool Horizontal
         {
-            get { return Orientation == Orientation.Vertical; }
             set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
         }
 
         // Applied once the control is large enough; SplitterDistance throws before that.
         public int SplitterPosition
         {
-            get { return pendingPosition >= 0 ? pendingPosition : SplitterDistance; }
             set
             {
                 pendingPosition = value;
@@ -510,12 +468,7 @@ namespace DevExpress.XtraEditors
 
         public new SplitFixedPanel FixedPanel
         {
-            get { return fixedPanel; }
-            set
-            {
-                fixedPanel = value;
-                base.FixedPanel = (FixedPanel)(int)value;
-            }
+            set { base.FixedPanel = (FixedPanel)(int)value; }
         }
 
         public SplitPanelVisibility PanelVisibility
@@ -547,8 +500,7 @@ namespace DevExpress.XtraEditors
     public enum SplitFixedPanel
     {
         None,
-        Panel1,
-        Panel2
+        Panel1
     }
 
     public enum SplitPanelVisibility
@@ -560,10 +512,7 @@ namespace DevExpress.XtraEditors
 
     public enum ImageLocation
     {
-        Default,
-        MiddleCenter,
-        MiddleLeft,
-        MiddleRight
+        MiddleCenter
     }
 
     // Our own modal form rather than System.Windows.Forms.MessageBox, whose text can't be read
@@ -618,33 +567,21 @@ namespace DevExpress.XtraEditors
                 created[i].DialogResult = results[i];
                 created[i].Text = TextOf(results[i]);
                 panel.Controls.Add(created[i]);
-                if (results[i] == DialogResult.Cancel || (results[i] == DialogResult.No && CancelButton == null)) CancelButton = created[i];
+                if (results[i] == DialogResult.No) CancelButton = created[i];
             }
-            int defaultIndex = defaultButton == MessageBoxDefaultButton.Button3 ? 2 : defaultButton == MessageBoxDefaultButton.Button2 ? 1 : 0;
+            int defaultIndex = defaultButton == MessageBoxDefaultButton.Button2 ? 1 : 0;
             AcceptButton = created[Math.Min(defaultIndex, created.Length - 1)];
         }
 
         private static DialogResult[] ResultsOf(MessageBoxButtons buttons)
         {
-            switch (buttons)
-            {
-                case MessageBoxButtons.OKCancel:
-                    return new[] { DialogResult.OK, DialogResult.Cancel };
-                case MessageBoxButtons.YesNo:
-                    return new[] { DialogResult.Yes, DialogResult.No };
-                case MessageBoxButtons.YesNoCancel:
-                    return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
-                default:
-                    return new[] { DialogResult.OK };
-            }
+            return buttons == MessageBoxButtons.YesNo ? new[] { DialogResult.Yes, DialogResult.No } : new[] { DialogResult.OK };
         }
 
         private static string TextOf(DialogResult result)
         {
             switch (result)
             {
-                case DialogResult.Cancel:
-                    return "取消";
                 case DialogResult.Yes:
                     return "是(&Y)";
                 case DialogResult.No:
