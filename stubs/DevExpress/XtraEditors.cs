@@ -154,7 +154,7 @@ namespace DevExpress.XtraEditors
     public class ButtonEdit : TextEdit
     {
         // Button texts by ButtonPredefines value.
-        private static readonly string[] Glyphs = { "", "...", "▼", ">", "<", "▲", "▼", "OK", "×", "×" };
+        private static readonly string[] Glyphs = { "...", "▼", ">" };
 
         private readonly List<Button> buttons = new List<Button>();
 

@@ -98,31 +98,20 @@ namespace DevExpress.XtraEditors.Controls
 
     public enum ButtonPredefines
     {
-        Glyph,
         Ellipsis,
         Combo,
-        Right,
-        Left,
-        Up,
-        Down,
-        OK,
-        Close,
-        Delete
+        Right
     }
 
     public enum TextEditStyles
     {
         Standard,
-        DisableTextEditor,
         HideTextEditor
     }
 
     public enum PictureSizeMode
     {
-        Clip,
-        Stretch,
-        Zoom,
-        Squeeze
+        Zoom
     }
 
     public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
