@@ -460,7 +460,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 if (PostValue(e.RowIndex, focusedColumn, !true.Equals(FocusedValue))) UpdateCurrentRow();
             }
-            else if (optionsBehavior.EditorShowMode == EditorShowMode.Click || optionsBehavior.EditorShowMode == EditorShowMode.Default)
+            else
             {
                 ShowEditor();
             }

@@ -40,17 +40,13 @@ namespace DevExpress.Utils
     public enum EditorShowMode
     {
         Default,
-        MouseDown,
-        MouseUp,
         Click
     }
 
     public enum FormatType
     {
         None,
-        Numeric,
-        DateTime,
-        Custom
+        Numeric
     }
 
     public class FormatInfo
@@ -107,10 +103,6 @@ namespace DevExpress.Data
     public enum SummaryItemType
     {
         None,
-        Sum,
-        Min,
-        Max,
-        Count,
-        Average
+        Sum
     }
 }

@@ -57,7 +57,7 @@ namespace DevExpress.XtraBars
 
         public void PerformClick()
         {
-            if (ItemClick != null) ItemClick(this, new ItemClickEventArgs(this));
+            if (ItemClick != null) ItemClick(this, new ItemClickEventArgs());
         }
     }
 
@@ -79,12 +79,6 @@ namespace DevExpress.XtraBars
 
     public class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item)
-        {
-            Item = item;
-        }
-
-        public BarItem Item { get; private set; }
     }
 
     public class PopupMenu : Component, ISupportInitialize

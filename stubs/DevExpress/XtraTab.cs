@@ -45,13 +45,13 @@ namespace DevExpress.XtraTab
                 if (value == previous) return;
                 if (previous != null && SelectedPageChanging != null)
                 {
-                    TabPageChangingEventArgs e = new TabPageChangingEventArgs(value, previous);
+                    TabPageChangingEventArgs e = new TabPageChangingEventArgs(previous);
                     SelectedPageChanging(this, e);
                     if (e.Cancel) return;
                 }
                 selectedTabPage = value;
                 ShowSelected();
-                if (previous != null && SelectedPageChanged != null) SelectedPageChanged(this, new TabPageChangedEventArgs(value, previous));
+                if (previous != null && SelectedPageChanged != null) SelectedPageChanged(this, new TabPageChangedEventArgs(previous));
             }
         }
 
@@ -127,13 +127,10 @@ namespace DevExpress.XtraTab
 
     public class TabPageChangedEventArgs : EventArgs
     {
-        public TabPageChangedEventArgs(XtraTabPage page, XtraTabPage prevPage)
+        public TabPageChangedEventArgs(XtraTabPage prevPage)
         {
-            Page = page;
             PrevPage = prevPage;
         }
-
-        public XtraTabPage Page { get; private set; }
 
         public XtraTabPage PrevPage { get; private set; }
     }
@@ -142,8 +139,8 @@ namespace DevExpress.XtraTab
 
     public class TabPageChangingEventArgs : TabPageChangedEventArgs
     {
-        public TabPageChangingEventArgs(XtraTabPage page, XtraTabPage prevPage)
-            : base(page, prevPage)
+        public TabPageChangingEventArgs(XtraTabPage prevPage)
+            : base(prevPage)
         {
         }
 
