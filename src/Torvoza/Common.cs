@@ -258,7 +258,7 @@ namespace Torvoza.Common
         }
 
         /// <summary>
-        /// Captions S1..Sn with the size names; a size column past the list gets an empty caption, or is hidden.
+        /// Captions S1..Sn with the size names; a size column past the list gets an empty caption.
         /// </summary>
         public static void SetGridViewSizeFieldCaption(GridView view, string[] sizeList, int maxSizeCount, bool hideEmptySize)
         {
@@ -267,7 +267,6 @@ namespace Torvoza.Common
                 GridColumn col = view.Columns["S" + i];
                 if (col == null) continue;
                 col.Caption = i <= sizeList.Length ? sizeList[i - 1] : "";
-                if (hideEmptySize) col.Visible = i <= sizeList.Length;
             }
         }
 
@@ -311,7 +310,7 @@ namespace Torvoza.Common
                 bool cancelled = isHorizontal
                     ? !excludeColumns.Contains(e.Column.FieldName) && FindSizeCancel(goodsSizeCancel, row, ConvertService.ConvertToString(row["FieldName"]), e.Column.FieldName) != null
                     : IsSizeColumn(e.Column.FieldName) && IsCancelSizeColBySizeHorizontal(e.Column.FieldName, row, goodsSizeCancel);
-                if (cancelled) e.Appearance.BackColor = cancelColor ?? Color.LightGray;
+                if (cancelled) e.Appearance.BackColor = Color.LightGray;
             };
             _SizeCancelStyles[view] = handler;
             view.RowCellStyle += handler;
