@@ -311,13 +311,13 @@ namespace Torvoza.Controls
     /// </summary>
     public class FormMultiSelect : System.Windows.Forms.Form
     {
-        private readonly ButtonEditMultiSelect owner;
+        private readonly ButtonEditMultiSelect _Owner;
         private readonly FlowLayoutPanel filterPanel = new FlowLayoutPanel();
         private readonly DevGridControl grid = DevGridControl.Create(true);
 
         public FormMultiSelect(ButtonEditMultiSelect owner)
         {
-            this.owner = owner;
+            _Owner = owner;
             FilterProperties = new FilterProperties();
             Size = new System.Drawing.Size(560, 420);
             StartPosition = FormStartPosition.CenterParent;
@@ -337,9 +337,9 @@ namespace Torvoza.Controls
 
         protected override void OnLoad(EventArgs e)
         {
-            Text = owner.Caption;
+            Text = _Owner.Caption;
             foreach (RegentControl filter in FilterProperties.AlFilterControls) filterPanel.Controls.Add(filter.Control);
-            owner.SelectProperties.DataSourceChanged += SelectProperties_DataSourceChanged;
+            _Owner.SelectProperties.DataSourceChanged += SelectProperties_DataSourceChanged;
             BindData();
             base.OnLoad(e);
         }
@@ -347,7 +347,7 @@ namespace Torvoza.Controls
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             View.CloseEditor();
-            owner.SelectProperties.DataSourceChanged -= SelectProperties_DataSourceChanged;
+            _Owner.SelectProperties.DataSourceChanged -= SelectProperties_DataSourceChanged;
             base.OnFormClosed(e);
         }
 
@@ -358,7 +358,7 @@ namespace Torvoza.Controls
 
         private void BindData()
         {
-            MultiSelectProperties properties = owner.SelectProperties;
+            MultiSelectProperties properties = _Owner.SelectProperties;
             grid.DataSource = properties.DataSource;
             View.PopulateColumns();
             foreach (GridColumn col in View.Columns)

@@ -21,25 +21,25 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         private readonly DataGridView dataGridView = new DataGridView();
         private readonly Label footer = new Label();
-        private readonly GridColumnCollection columns;
-        private readonly GridOptionsBehavior optionsBehavior = new GridOptionsBehavior();
-        private readonly GridOptionsNavigation optionsNavigation = new GridOptionsNavigation();
-        private readonly GridOptionsView optionsView = new GridOptionsView();
-        private readonly GridOptionsMenu optionsMenu = new GridOptionsMenu();
-        private DataTable table;
-        private DataView dataView;
-        private string activeFilterString = "";
-        private int focusedRowHandle = -1;
-        private GridColumn focusedColumn;
-        private TextEdit activeEditor;
+        private readonly GridColumnCollection _Columns;
+        private readonly GridOptionsBehavior _OptionsBehavior = new GridOptionsBehavior();
+        private readonly GridOptionsNavigation _OptionsNavigation = new GridOptionsNavigation();
+        private readonly GridOptionsView _OptionsView = new GridOptionsView();
+        private readonly GridOptionsMenu _OptionsMenu = new GridOptionsMenu();
+        private DataTable _Table;
+        private DataView _DataView;
+        private string _ActiveFilterString = "";
+        private int _FocusedRowHandle = -1;
+        private GridColumn _FocusedColumn;
+        private TextEdit _ActiveEditor;
         // moving: the view itself is changing the DataGridView (its current-cell events are not
         // the user's). posting: an editor value is being validated and stored.
-        private bool moving;
-        private bool posting;
+        private bool _Moving;
+        private bool _Posting;
 
         public GridView()
         {
-            columns = new GridColumnCollection();
+            _Columns = new GridColumnCollection();
             dataGridView.Dock = DockStyle.Fill;
             dataGridView.AutoGenerateColumns = false;
             dataGridView.ReadOnly = true;
@@ -79,50 +79,50 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public GridOptionsBehavior OptionsBehavior
         {
-            get { return optionsBehavior; }
+            get { return _OptionsBehavior; }
         }
 
         public GridOptionsNavigation OptionsNavigation
         {
-            get { return optionsNavigation; }
+            get { return _OptionsNavigation; }
         }
 
         public GridOptionsView OptionsView
         {
-            get { return optionsView; }
+            get { return _OptionsView; }
         }
 
         public GridOptionsMenu OptionsMenu
         {
-            get { return optionsMenu; }
+            get { return _OptionsMenu; }
         }
 
         public GridColumnCollection Columns
         {
-            get { return columns; }
+            get { return _Columns; }
         }
 
         public object DataSource
         {
-            get { return table; }
+            get { return _Table; }
         }
 
         public int RowCount
         {
-            get { return dataView == null ? 0 : dataView.Count; }
+            get { return _DataView == null ? 0 : _DataView.Count; }
         }
 
         public int FocusedRowHandle
         {
-            get { return focusedRowHandle; }
+            get { return _FocusedRowHandle; }
             set
             {
-                if (value == focusedRowHandle) return;
+                if (value == _FocusedRowHandle) return;
                 CloseEditor();
                 HideEditor();
-                int previous = focusedRowHandle;
-                if (previous >= 0 && previous < RowCount) Quietly(dataView[previous].EndEdit);
-                focusedRowHandle = value;
+                int previous = _FocusedRowHandle;
+                if (previous >= 0 && previous < RowCount) Quietly(_DataView[previous].EndEdit);
+                _FocusedRowHandle = value;
                 MoveCurrentCell();
                 if (FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs());
             }
@@ -130,13 +130,13 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public GridColumn FocusedColumn
         {
-            get { return focusedColumn; }
+            get { return _FocusedColumn; }
             set
             {
-                if (value == focusedColumn) return;
+                if (value == _FocusedColumn) return;
                 CloseEditor();
                 HideEditor();
-                focusedColumn = value;
+                _FocusedColumn = value;
                 MoveCurrentCell();
                 if (FocusedColumnChanged != null) FocusedColumnChanged(this, new FocusedColumnChangedEventArgs(value));
             }
@@ -144,19 +144,19 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public object FocusedValue
         {
-            get { return focusedColumn == null ? null : GetRowCellValue(focusedRowHandle, focusedColumn.FieldName); }
+            get { return _FocusedColumn == null ? null : GetRowCellValue(_FocusedRowHandle, _FocusedColumn.FieldName); }
         }
 
         // DataView.RowFilter syntax.
         public string ActiveFilterString
         {
-            get { return activeFilterString; }
+            get { return _ActiveFilterString; }
             set
             {
-                activeFilterString = value ?? "";
-                if (dataView == null) return;
-                Quietly(() => dataView.RowFilter = activeFilterString);
-                if (focusedRowHandle < 0 || focusedRowHandle >= RowCount) FocusedRowHandle = RowCount > 0 ? 0 : -1;
+                _ActiveFilterString = value ?? "";
+                if (_DataView == null) return;
+                Quietly(() => _DataView.RowFilter = _ActiveFilterString);
+                if (_FocusedRowHandle < 0 || _FocusedRowHandle >= RowCount) FocusedRowHandle = RowCount > 0 ? 0 : -1;
                 MoveCurrentCell();
                 UpdateFooter();
             }
@@ -164,32 +164,32 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public BaseEdit ActiveEditor
         {
-            get { return activeEditor; }
+            get { return _ActiveEditor; }
         }
 
         public object GetFocusedRowCellValue(string fieldName)
         {
-            return GetRowCellValue(focusedRowHandle, fieldName);
+            return GetRowCellValue(_FocusedRowHandle, fieldName);
         }
 
         // Returns the value as stored (DBNull included); null when there is no such row or field.
         public object GetRowCellValue(int rowHandle, string fieldName)
         {
-            if (rowHandle < 0 || rowHandle >= RowCount || !table.Columns.Contains(fieldName)) return null;
-            return dataView[rowHandle][fieldName];
+            if (rowHandle < 0 || rowHandle >= RowCount || !_Table.Columns.Contains(fieldName)) return null;
+            return _DataView[rowHandle][fieldName];
         }
 
         public DataRow GetDataRow(int rowHandle)
         {
-            return rowHandle < 0 || rowHandle >= RowCount ? null : dataView[rowHandle].Row;
+            return rowHandle < 0 || rowHandle >= RowCount ? null : _DataView[rowHandle].Row;
         }
 
         public void PopulateColumns()
         {
-            string focusedField = focusedColumn == null ? null : focusedColumn.FieldName;
-            columns.Items.Clear();
+            string focusedField = _FocusedColumn == null ? null : _FocusedColumn.FieldName;
+            _Columns.Items.Clear();
             AddColumns();
-            focusedColumn = columns[focusedField] ?? FirstVisibleColumn();
+            _FocusedColumn = _Columns[focusedField] ?? FirstVisibleColumn();
             RebuildGrid();
         }
 
@@ -208,48 +208,48 @@ namespace DevExpress.XtraGrid.Views.Grid
         // Ends the edit of the focused row, so DataTable.Compute and expressions see its values.
         public void UpdateCurrentRow()
         {
-            if (focusedRowHandle >= 0 && focusedRowHandle < RowCount) Quietly(dataView[focusedRowHandle].EndEdit);
+            if (_FocusedRowHandle >= 0 && _FocusedRowHandle < RowCount) Quietly(_DataView[_FocusedRowHandle].EndEdit);
             dataGridView.Invalidate();
             UpdateFooter();
         }
 
         public void ShowEditor()
         {
-            if (activeEditor != null || !CanEdit(focusedColumn)) return;
-            activeEditor = new TextEdit();
-            activeEditor.EditValue = FocusedValue;
-            DataGridViewColumn gridColumn = dataGridView.Columns[focusedColumn.FieldName];
-            if (gridColumn.Visible && focusedRowHandle < dataGridView.Rows.Count)
+            if (_ActiveEditor != null || !CanEdit(_FocusedColumn)) return;
+            _ActiveEditor = new TextEdit();
+            _ActiveEditor.EditValue = FocusedValue;
+            DataGridViewColumn gridColumn = dataGridView.Columns[_FocusedColumn.FieldName];
+            if (gridColumn.Visible && _FocusedRowHandle < dataGridView.Rows.Count)
             {
-                activeEditor.Bounds = dataGridView.GetCellDisplayRectangle(gridColumn.Index, focusedRowHandle, false);
+                _ActiveEditor.Bounds = dataGridView.GetCellDisplayRectangle(gridColumn.Index, _FocusedRowHandle, false);
             }
-            activeEditor.InnerTextBox.KeyDown += OnEditorKeyDown;
-            activeEditor.Leave += delegate { CloseEditor(); };
-            dataGridView.Controls.Add(activeEditor);
-            activeEditor.InnerTextBox.Focus();
+            _ActiveEditor.InnerTextBox.KeyDown += OnEditorKeyDown;
+            _ActiveEditor.Leave += delegate { CloseEditor(); };
+            dataGridView.Controls.Add(_ActiveEditor);
+            _ActiveEditor.InnerTextBox.Focus();
         }
 
         // Converts the editor's value to the column type and posts it. True when posted or when
         // there is nothing to post; false when the value is invalid (the editor shows the old one).
         public bool PostEditor()
         {
-            if (activeEditor == null) return true;
-            if (posting) return false;
-            posting = true;
+            if (_ActiveEditor == null) return true;
+            if (_Posting) return false;
+            _Posting = true;
             try
             {
-                TextEdit editor = activeEditor;
+                TextEdit editor = _ActiveEditor;
                 object old = FocusedValue;
                 object value;
-                bool converted = TryConvert(editor.EditValue, table.Columns[focusedColumn.FieldName].DataType, out value);
+                bool converted = TryConvert(editor.EditValue, _Table.Columns[_FocusedColumn.FieldName].DataType, out value);
                 if (converted && Equals(value, old)) return true;
-                if (converted && PostValue(focusedRowHandle, focusedColumn, value)) return true;
+                if (converted && PostValue(_FocusedRowHandle, _FocusedColumn, value)) return true;
                 editor.EditValue = old;
                 return false;
             }
             finally
             {
-                posting = false;
+                _Posting = false;
             }
         }
 
@@ -260,9 +260,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public void HideEditor()
         {
-            if (activeEditor == null) return;
-            TextEdit editor = activeEditor;
-            activeEditor = null;
+            if (_ActiveEditor == null) return;
+            TextEdit editor = _ActiveEditor;
+            _ActiveEditor = null;
             dataGridView.Controls.Remove(editor);
             editor.Dispose();
             dataGridView.Focus();
@@ -279,17 +279,17 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal void Bind(DataTable newTable)
         {
             HideEditor();
-            table = newTable;
-            dataView = newTable == null ? null : new DataView(newTable);
-            if (dataView != null)
+            _Table = newTable;
+            _DataView = newTable == null ? null : new DataView(newTable);
+            if (_DataView != null)
             {
-                dataView.RowFilter = activeFilterString;
+                _DataView.RowFilter = _ActiveFilterString;
                 // The form also writes quantities straight into the table; the footer follows every change.
-                dataView.ListChanged += delegate { UpdateFooter(); };
+                _DataView.ListChanged += delegate { UpdateFooter(); };
             }
-            if (columns.Count == 0) AddColumns();
-            focusedRowHandle = RowCount > 0 ? 0 : -1;
-            if (focusedColumn == null || !columns.Items.Contains(focusedColumn)) focusedColumn = FirstVisibleColumn();
+            if (_Columns.Count == 0) AddColumns();
+            _FocusedRowHandle = RowCount > 0 ? 0 : -1;
+            if (_FocusedColumn == null || !_Columns.Items.Contains(_FocusedColumn)) _FocusedColumn = FirstVisibleColumn();
             RebuildGrid();
         }
 
@@ -307,10 +307,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 dataGridView.DataSource = null;
                 dataGridView.Columns.Clear();
-                if (table == null) return;
-                foreach (GridColumn column in columns)
+                if (_Table == null) return;
+                foreach (GridColumn column in _Columns)
                 {
-                    DataColumn dataColumn = table.Columns[column.FieldName];
+                    DataColumn dataColumn = _Table.Columns[column.FieldName];
                     if (dataColumn == null) continue;
                     DataGridViewColumn gridColumn = dataColumn.DataType == typeof(bool) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
                     gridColumn.Name = column.FieldName;
@@ -319,7 +319,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     dataGridView.Columns.Add(gridColumn);
                     ApplyColumn(column, gridColumn);
                 }
-                dataGridView.DataSource = dataView;
+                dataGridView.DataSource = _DataView;
                 MoveCurrentCell();
             });
         }
@@ -340,24 +340,24 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private void AddColumns()
         {
-            if (table == null) return;
-            foreach (DataColumn dataColumn in table.Columns) columns.Items.Add(new GridColumn(this, dataColumn.ColumnName));
+            if (_Table == null) return;
+            foreach (DataColumn dataColumn in _Table.Columns) _Columns.Items.Add(new GridColumn(this, dataColumn.ColumnName));
         }
 
         private GridColumn FirstVisibleColumn()
         {
-            return columns.Items.Find(column => column.Visible);
+            return _Columns.Items.Find(column => column.Visible);
         }
 
         private GridColumn ColumnAt(int gridColumnIndex)
         {
-            return columns[dataGridView.Columns[gridColumnIndex].Name];
+            return _Columns[dataGridView.Columns[gridColumnIndex].Name];
         }
 
         private bool CanEdit(GridColumn column)
         {
-            if (!optionsBehavior.Editable || column == null || !column.OptionsColumn.AllowEdit || focusedRowHandle < 0 || focusedRowHandle >= RowCount) return false;
-            DataColumn dataColumn = table.Columns[column.FieldName];
+            if (!_OptionsBehavior.Editable || column == null || !column.OptionsColumn.AllowEdit || _FocusedRowHandle < 0 || _FocusedRowHandle >= RowCount) return false;
+            DataColumn dataColumn = _Table.Columns[column.FieldName];
             return dataColumn != null && !dataColumn.ReadOnly && dataColumn.Expression.Length == 0;
         }
 
@@ -368,7 +368,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             BaseContainerValidateEditorEventArgs e = new BaseContainerValidateEditorEventArgs(value);
             if (ValidatingEditor != null) ValidatingEditor(this, e);
             if (!e.Valid) return false;
-            DataRowView row = dataView[rowHandle];
+            DataRowView row = _DataView[rowHandle];
             Quietly(delegate
             {
                 if (!row.IsEdit) row.BeginEdit();
@@ -402,35 +402,35 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private void MoveCurrentCell()
         {
-            DataGridViewColumn gridColumn = focusedColumn == null ? null : dataGridView.Columns[focusedColumn.FieldName];
-            if (gridColumn == null || !gridColumn.Visible || focusedRowHandle < 0 || focusedRowHandle >= dataGridView.Rows.Count) return;
-            Quietly(() => dataGridView.CurrentCell = dataGridView[gridColumn.Index, focusedRowHandle]);
+            DataGridViewColumn gridColumn = _FocusedColumn == null ? null : dataGridView.Columns[_FocusedColumn.FieldName];
+            if (gridColumn == null || !gridColumn.Visible || _FocusedRowHandle < 0 || _FocusedRowHandle >= dataGridView.Rows.Count) return;
+            Quietly(() => dataGridView.CurrentCell = dataGridView[gridColumn.Index, _FocusedRowHandle]);
         }
 
         private void Quietly(Action action)
         {
-            bool old = moving;
-            moving = true;
+            bool old = _Moving;
+            _Moving = true;
             try
             {
                 action();
             }
             finally
             {
-                moving = old;
+                _Moving = old;
             }
         }
 
         private void UpdateFooter()
         {
-            footer.Visible = optionsView.ShowFooter;
-            if (!optionsView.ShowFooter || dataView == null) return;
+            footer.Visible = _OptionsView.ShowFooter;
+            if (!_OptionsView.ShowFooter || _DataView == null) return;
             List<string> sums = new List<string>();
-            foreach (GridColumn column in columns)
+            foreach (GridColumn column in _Columns)
             {
-                if (!column.Visible || column.SummaryItem.SummaryType != SummaryItemType.Sum || !table.Columns.Contains(column.FieldName)) continue;
+                if (!column.Visible || column.SummaryItem.SummaryType != SummaryItemType.Sum || !_Table.Columns.Contains(column.FieldName)) continue;
                 decimal sum = 0;
-                foreach (DataRowView row in dataView)
+                foreach (DataRowView row in _DataView)
                 {
                     object value = row[column.FieldName];
                     if (!(value is DBNull)) sum += Convert.ToDecimal(value);
@@ -443,7 +443,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         private void OnCurrentCellChanged(object sender, EventArgs e)
         {
             DataGridViewCell cell = dataGridView.CurrentCell;
-            if (moving || cell == null) return;
+            if (_Moving || cell == null) return;
             FocusedRowHandle = cell.RowIndex;
             FocusedColumn = ColumnAt(cell.ColumnIndex);
         }
@@ -455,10 +455,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
             FocusedRowHandle = e.RowIndex;
             FocusedColumn = ColumnAt(e.ColumnIndex);
-            if (!CanEdit(focusedColumn)) return;
-            if (table.Columns[focusedColumn.FieldName].DataType == typeof(bool))
+            if (!CanEdit(_FocusedColumn)) return;
+            if (_Table.Columns[_FocusedColumn.FieldName].DataType == typeof(bool))
             {
-                if (PostValue(e.RowIndex, focusedColumn, !true.Equals(FocusedValue))) UpdateCurrentRow();
+                if (PostValue(e.RowIndex, _FocusedColumn, !true.Equals(FocusedValue))) UpdateCurrentRow();
             }
             else
             {
@@ -468,11 +468,11 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private void OnKeyPress(object sender, KeyPressEventArgs e)
         {
-            if (char.IsControl(e.KeyChar) || activeEditor != null) return;
+            if (char.IsControl(e.KeyChar) || _ActiveEditor != null) return;
             ShowEditor();
-            if (activeEditor == null) return;
-            activeEditor.EditValue = e.KeyChar.ToString();
-            activeEditor.InnerTextBox.SelectionStart = 1;
+            if (_ActiveEditor == null) return;
+            _ActiveEditor.EditValue = e.KeyChar.ToString();
+            _ActiveEditor.InnerTextBox.SelectionStart = 1;
             e.Handled = true;
         }
 
@@ -507,7 +507,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 CustomColumnDisplayText(this, args);
                 text = args.DisplayText;
             }
-            if (optionsView.AllowCellMerge && e.RowIndex > 0 && Equals(value, GetRowCellValue(e.RowIndex - 1, column.FieldName)))
+            if (_OptionsView.AllowCellMerge && e.RowIndex > 0 && Equals(value, GetRowCellValue(e.RowIndex - 1, column.FieldName)))
             {
                 CellMergeEventArgs merge = new CellMergeEventArgs(column, e.RowIndex - 1, e.RowIndex);
                 if (CellMerge != null) CellMerge(this, merge);

@@ -9,16 +9,16 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItem : Component, ISupportInitialize
     {
-        private bool readOnly;
+        private bool _ReadOnly;
 
         internal event EventHandler Changed;
 
         public bool ReadOnly
         {
-            get { return readOnly; }
+            get { return _ReadOnly; }
             set
             {
-                readOnly = value;
+                _ReadOnly = value;
                 OnChanged();
             }
         }
@@ -43,27 +43,27 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit
     {
-        private readonly EditorButtonCollection buttons = new EditorButtonCollection();
-        private TextEditStyles textEditStyle;
+        private readonly EditorButtonCollection _Buttons = new EditorButtonCollection();
+        private TextEditStyles _TextEditStyle;
 
         public RepositoryItemButtonEdit()
         {
-            buttons.Changed += delegate { OnChanged(); };
+            _Buttons.Changed += delegate { OnChanged(); };
         }
 
         public event ButtonPressedEventHandler ButtonClick;
 
         public EditorButtonCollection Buttons
         {
-            get { return buttons; }
+            get { return _Buttons; }
         }
 
         public TextEditStyles TextEditStyle
         {
-            get { return textEditStyle; }
+            get { return _TextEditStyle; }
             set
             {
-                textEditStyle = value;
+                _TextEditStyle = value;
                 OnChanged();
             }
         }
@@ -76,41 +76,41 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemComboBox : RepositoryItemButtonEdit
     {
-        private readonly ComboBoxItemCollection items = new ComboBoxItemCollection();
+        private readonly ComboBoxItemCollection _Items = new ComboBoxItemCollection();
 
         public RepositoryItemComboBox()
         {
-            items.Changed += delegate { OnChanged(); };
+            _Items.Changed += delegate { OnChanged(); };
         }
 
         public ComboBoxItemCollection Items
         {
-            get { return items; }
+            get { return _Items; }
         }
     }
 
     public class RepositoryItemDateEdit : RepositoryItemButtonEdit
     {
-        private readonly RepositoryItemButtonEdit calendarTimeProperties = new RepositoryItemButtonEdit();
+        private readonly RepositoryItemButtonEdit _CalendarTimeProperties = new RepositoryItemButtonEdit();
 
         public RepositoryItemButtonEdit CalendarTimeProperties
         {
-            get { return calendarTimeProperties; }
+            get { return _CalendarTimeProperties; }
         }
     }
 
     public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
     {
-        private decimal increment = 1;
-        private decimal maxValue;
-        private decimal minValue;
+        private decimal _Increment = 1;
+        private decimal _MaxValue;
+        private decimal _MinValue;
 
         public decimal Increment
         {
-            get { return increment; }
+            get { return _Increment; }
             set
             {
-                increment = value;
+                _Increment = value;
                 OnChanged();
             }
         }
@@ -118,20 +118,20 @@ namespace DevExpress.XtraEditors.Repository
         // MinValue == MaxValue (both 0 by default) means no limits, as in DevExpress.
         public decimal MaxValue
         {
-            get { return maxValue; }
+            get { return _MaxValue; }
             set
             {
-                maxValue = value;
+                _MaxValue = value;
                 OnChanged();
             }
         }
 
         public decimal MinValue
         {
-            get { return minValue; }
+            get { return _MinValue; }
             set
             {
-                minValue = value;
+                _MinValue = value;
                 OnChanged();
             }
         }
@@ -139,14 +139,14 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemCheckEdit : RepositoryItem
     {
-        private string caption = "";
+        private string _Caption = "";
 
         public string Caption
         {
-            get { return caption; }
+            get { return _Caption; }
             set
             {
-                caption = value;
+                _Caption = value;
                 OnChanged();
             }
         }
@@ -154,22 +154,22 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemPictureEdit : RepositoryItem
     {
-        private readonly AppearanceObject appearance = new AppearanceObject();
-        private PictureSizeMode sizeMode;
+        private readonly AppearanceObject _Appearance = new AppearanceObject();
+        private PictureSizeMode _SizeMode;
 
         public AppearanceObject Appearance
         {
-            get { return appearance; }
+            get { return _Appearance; }
         }
 
         public string NullText { get; set; }
 
         public PictureSizeMode SizeMode
         {
-            get { return sizeMode; }
+            get { return _SizeMode; }
             set
             {
-                sizeMode = value;
+                _SizeMode = value;
                 OnChanged();
             }
         }

@@ -7,13 +7,13 @@ namespace DevExpress.Utils
 {
     public class AppearanceObject
     {
-        private readonly AppearanceOptions options = new AppearanceOptions();
+        private readonly AppearanceOptions _Options = new AppearanceOptions();
 
         public Color BackColor { get; set; }
 
         public AppearanceOptions Options
         {
-            get { return options; }
+            get { return _Options; }
         }
     }
 

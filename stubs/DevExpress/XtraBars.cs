@@ -11,17 +11,17 @@ namespace DevExpress.XtraBars
 {
     public class BarManager : Component, ISupportInitialize, IDXMenuManager
     {
-        private readonly List<BarDockControl> dockControls = new List<BarDockControl>();
-        private readonly BarItems items = new BarItems();
+        private readonly List<BarDockControl> _DockControls = new List<BarDockControl>();
+        private readonly BarItems _Items = new BarItems();
 
         public List<BarDockControl> DockControls
         {
-            get { return dockControls; }
+            get { return _DockControls; }
         }
 
         public BarItems Items
         {
-            get { return items; }
+            get { return _Items; }
         }
 
         public Control Form { get; set; }
@@ -83,11 +83,11 @@ namespace DevExpress.XtraBars
 
     public class PopupMenu : Component, ISupportInitialize
     {
-        private readonly List<LinkPersistInfo> linksPersistInfo = new List<LinkPersistInfo>();
+        private readonly List<LinkPersistInfo> _LinksPersistInfo = new List<LinkPersistInfo>();
 
         public List<LinkPersistInfo> LinksPersistInfo
         {
-            get { return linksPersistInfo; }
+            get { return _LinksPersistInfo; }
         }
 
         public BarManager Manager { get; set; }
@@ -96,7 +96,7 @@ namespace DevExpress.XtraBars
 
         public void AddItem(BarItem item)
         {
-            linksPersistInfo.Add(new LinkPersistInfo(item));
+            _LinksPersistInfo.Add(new LinkPersistInfo(item));
         }
 
         public void ShowPopup(BarManager manager, Point p)
@@ -106,7 +106,7 @@ namespace DevExpress.XtraBars
 
         public void ShowPopup(Point p)
         {
-            new PopupMenuForm(linksPersistInfo, p).Show();
+            new PopupMenuForm(_LinksPersistInfo, p).Show();
         }
 
         public void BeginInit()

@@ -16,28 +16,28 @@ namespace DevExpress.XtraEditors
     // in the hosted control come back through OnUserChange and set IsModified.
     public class BaseEdit : UserControl
     {
-        private readonly RepositoryItem properties;
-        private object editValue;
-        private bool updating;
+        private readonly RepositoryItem _Properties;
+        private object _EditValue;
+        private bool _Updating;
 
         protected BaseEdit(RepositoryItem properties)
         {
-            this.properties = properties;
+            _Properties = properties;
             properties.Changed += delegate { Sync(); };
         }
 
         public RepositoryItem Properties
         {
-            get { return properties; }
+            get { return _Properties; }
         }
 
         public virtual object EditValue
         {
-            get { return editValue; }
+            get { return _EditValue; }
             set
             {
-                if (Equals(editValue, value)) return;
-                editValue = value;
+                if (Equals(_EditValue, value)) return;
+                _EditValue = value;
                 Quietly(UpdateDisplay);
                 OnEditValueChanged();
             }
@@ -78,9 +78,9 @@ namespace DevExpress.XtraEditors
 
         protected void OnUserChange(object value)
         {
-            if (updating || Equals(editValue, value)) return;
+            if (_Updating || Equals(_EditValue, value)) return;
             IsModified = true;
-            editValue = value;
+            _EditValue = value;
             OnEditValueChanged();
         }
 
@@ -96,15 +96,15 @@ namespace DevExpress.XtraEditors
         // Writes to the hosted control raise its change events; those are not user changes.
         private void Quietly(Action action)
         {
-            bool old = updating;
-            updating = true;
+            bool old = _Updating;
+            _Updating = true;
             try
             {
                 action();
             }
             finally
             {
-                updating = old;
+                _Updating = old;
             }
         }
     }
@@ -156,7 +156,7 @@ namespace DevExpress.XtraEditors
         // Button texts by ButtonPredefines value.
         private static readonly string[] Glyphs = { "...", "▼", ">" };
 
-        private readonly List<Button> buttons = new List<Button>();
+        private readonly List<Button> _Buttons = new List<Button>();
 
         public ButtonEdit()
             : base(new RepositoryItemButtonEdit())
@@ -182,12 +182,12 @@ namespace DevExpress.XtraEditors
         protected override void UpdateProperties()
         {
             InnerTextBox.ReadOnly = Properties.ReadOnly || Properties.TextEditStyle != TextEditStyles.Standard;
-            foreach (Button old in buttons)
+            foreach (Button old in _Buttons)
             {
                 Controls.Remove(old);
                 old.Dispose();
             }
-            buttons.Clear();
+            _Buttons.Clear();
             // Docking lays out the last added first (rightmost), so they read left to right.
             foreach (EditorButton editorButton in Properties.Buttons)
             {
@@ -200,7 +200,7 @@ namespace DevExpress.XtraEditors
                 button.Enabled = editorButton.Enabled;
                 button.Click += delegate { PerformClick(editorButton); };
                 Controls.Add(button);
-                buttons.Add(button);
+                _Buttons.Add(button);
             }
         }
     }
@@ -442,8 +442,8 @@ namespace DevExpress.XtraEditors
 
     public class SplitContainerControl : SplitContainer
     {
-        private int pendingPosition = -1;
-        private SplitPanelVisibility panelVisibility;
+        private int _PendingPosition = -1;
+        private SplitPanelVisibility _PanelVisibility;
 
         public SplitContainerControl()
         {
@@ -461,7 +461,7 @@ namespace DevExpress.XtraEditors
         {
             set
             {
-                pendingPosition = value;
+                _PendingPosition = value;
                 ApplySplitterPosition();
             }
         }
@@ -473,10 +473,10 @@ namespace DevExpress.XtraEditors
 
         public SplitPanelVisibility PanelVisibility
         {
-            get { return panelVisibility; }
+            get { return _PanelVisibility; }
             set
             {
-                panelVisibility = value;
+                _PanelVisibility = value;
                 Panel1Collapsed = value == SplitPanelVisibility.Panel2;
                 Panel2Collapsed = value == SplitPanelVisibility.Panel1;
             }
@@ -491,9 +491,9 @@ namespace DevExpress.XtraEditors
         private void ApplySplitterPosition()
         {
             int length = Orientation == Orientation.Vertical ? Width : Height;
-            if (pendingPosition < Panel1MinSize || pendingPosition > length - Panel2MinSize - SplitterWidth) return;
-            SplitterDistance = pendingPosition;
-            pendingPosition = -1;
+            if (_PendingPosition < Panel1MinSize || _PendingPosition > length - Panel2MinSize - SplitterWidth) return;
+            SplitterDistance = _PendingPosition;
+            _PendingPosition = -1;
         }
     }
 

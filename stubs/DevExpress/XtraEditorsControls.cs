@@ -9,7 +9,7 @@ namespace DevExpress.XtraEditors.Controls
 {
     public class EditorButton
     {
-        private bool enabled = true;
+        private bool _Enabled = true;
 
         public EditorButton()
             : this(ButtonPredefines.Ellipsis)
@@ -30,7 +30,7 @@ namespace DevExpress.XtraEditors.Controls
             Kind = kind;
             Caption = caption ?? "";
             Visible = visible;
-            this.enabled = enabled;
+            _Enabled = enabled;
         }
 
         public ButtonPredefines Kind { get; set; }
@@ -41,10 +41,10 @@ namespace DevExpress.XtraEditors.Controls
 
         public bool Enabled
         {
-            get { return enabled; }
+            get { return _Enabled; }
             set
             {
-                enabled = value;
+                _Enabled = value;
                 if (Collection != null) Collection.OnChanged();
             }
         }

@@ -17,23 +17,23 @@ namespace DevExpress.XtraGrid
 {
     public class GridControl : UserControl, ISupportInitialize
     {
-        private readonly ViewCollection viewCollection = new ViewCollection();
-        private BaseView mainView;
-        private object dataSource;
+        private readonly ViewCollection _ViewCollection = new ViewCollection();
+        private BaseView _MainView;
+        private object _DataSource;
 
         public event EventHandler DataSourceChanged;
 
         public ViewCollection ViewCollection
         {
-            get { return viewCollection; }
+            get { return _ViewCollection; }
         }
 
         public BaseView MainView
         {
-            get { return mainView; }
+            get { return _MainView; }
             set
             {
-                mainView = value;
+                _MainView = value;
                 if (value != null) value.GridControl = this;
             }
         }
@@ -42,12 +42,12 @@ namespace DevExpress.XtraGrid
         // is focused after them.
         public object DataSource
         {
-            get { return dataSource; }
+            get { return _DataSource; }
             set
             {
-                if (dataSource == value) return;
-                dataSource = value;
-                GridView view = mainView as GridView;
+                if (_DataSource == value) return;
+                _DataSource = value;
+                GridView view = _MainView as GridView;
                 if (view != null) view.Bind(value as DataTable);
                 if (DataSourceChanged != null) DataSourceChanged(this, EventArgs.Empty);
                 if (view != null) view.AfterBind();
@@ -69,21 +69,21 @@ namespace DevExpress.XtraGrid
 
     public class GridSummaryItem
     {
-        private readonly GridColumn column;
-        private SummaryItemType summaryType;
+        private readonly GridColumn _Column;
+        private SummaryItemType _SummaryType;
 
         internal GridSummaryItem(GridColumn column)
         {
-            this.column = column;
+            _Column = column;
         }
 
         public SummaryItemType SummaryType
         {
-            get { return summaryType; }
+            get { return _SummaryType; }
             set
             {
-                summaryType = value;
-                column.Changed();
+                _SummaryType = value;
+                _Column.Changed();
             }
         }
     }
@@ -93,10 +93,10 @@ namespace DevExpress.XtraGrid.Columns
 {
     public class GridColumn
     {
-        private readonly FormatInfo displayFormat = new FormatInfo();
-        private string caption;
-        private bool visible = true;
-        private int width;
+        private readonly FormatInfo _DisplayFormat = new FormatInfo();
+        private string _Caption;
+        private bool _Visible = true;
+        private int _Width;
 
         internal GridColumn(GridView view, string fieldName)
         {
@@ -112,20 +112,20 @@ namespace DevExpress.XtraGrid.Columns
 
         public string Caption
         {
-            get { return caption ?? FieldName; }
+            get { return _Caption ?? FieldName; }
             set
             {
-                caption = value;
+                _Caption = value;
                 Changed();
             }
         }
 
         public bool Visible
         {
-            get { return visible; }
+            get { return _Visible; }
             set
             {
-                visible = value;
+                _Visible = value;
                 Changed();
             }
         }
@@ -133,10 +133,10 @@ namespace DevExpress.XtraGrid.Columns
         // 0 = the grid's default width.
         public int Width
         {
-            get { return width; }
+            get { return _Width; }
             set
             {
-                width = value;
+                _Width = value;
                 Changed();
             }
         }
@@ -145,7 +145,7 @@ namespace DevExpress.XtraGrid.Columns
 
         public FormatInfo DisplayFormat
         {
-            get { return displayFormat; }
+            get { return _DisplayFormat; }
         }
 
         public GridSummaryItem SummaryItem { get; private set; }
@@ -158,43 +158,43 @@ namespace DevExpress.XtraGrid.Columns
 
     public class OptionsColumn
     {
-        private readonly GridColumn column;
-        private bool allowEdit = true;
+        private readonly GridColumn _Column;
+        private bool _AllowEdit = true;
 
         internal OptionsColumn(GridColumn column)
         {
-            this.column = column;
+            _Column = column;
         }
 
         public bool AllowEdit
         {
-            get { return allowEdit; }
+            get { return _AllowEdit; }
             set
             {
-                allowEdit = value;
-                column.Changed();
+                _AllowEdit = value;
+                _Column.Changed();
             }
         }
     }
 
     public class GridColumnCollection : IEnumerable<GridColumn>
     {
-        private readonly List<GridColumn> items = new List<GridColumn>();
+        private readonly List<GridColumn> _Items = new List<GridColumn>();
 
         public int Count
         {
-            get { return items.Count; }
+            get { return _Items.Count; }
         }
 
         // null when there is no such column.
         public GridColumn this[string fieldName]
         {
-            get { return items.Find(column => column.FieldName == fieldName); }
+            get { return _Items.Find(column => column.FieldName == fieldName); }
         }
 
         public IEnumerator<GridColumn> GetEnumerator()
         {
-            return items.GetEnumerator();
+            return _Items.GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()
@@ -205,7 +205,7 @@ namespace DevExpress.XtraGrid.Columns
         // The view fills the list itself and rebuilds its grid once afterwards.
         internal List<GridColumn> Items
         {
-            get { return items; }
+            get { return _Items; }
         }
     }
 }
@@ -214,14 +214,14 @@ namespace DevExpress.XtraGrid.Views.Base
 {
     public class BaseView : Component, ISupportInitialize
     {
-        private GridControl gridControl;
+        private GridControl _GridControl;
 
         public GridControl GridControl
         {
-            get { return gridControl; }
+            get { return _GridControl; }
             set
             {
-                gridControl = value;
+                _GridControl = value;
                 if (value != null && value.MainView == this) Attach(value);
             }
         }

@@ -12,12 +12,12 @@ namespace DevExpress.XtraTab
     {
         private readonly FlowLayoutPanel header = new FlowLayoutPanel();
         private readonly Panel pageArea = new Panel();
-        private readonly XtraTabPageCollection tabPages;
-        private XtraTabPage selectedTabPage;
+        private readonly XtraTabPageCollection _TabPages;
+        private XtraTabPage _SelectedTabPage;
 
         public XtraTabControl()
         {
-            tabPages = new XtraTabPageCollection(this);
+            _TabPages = new XtraTabPageCollection(this);
             pageArea.Dock = DockStyle.Fill;
             header.Dock = DockStyle.Top;
             header.Height = 26;
@@ -31,17 +31,17 @@ namespace DevExpress.XtraTab
 
         public XtraTabPageCollection TabPages
         {
-            get { return tabPages; }
+            get { return _TabPages; }
         }
 
         // Events are raised only when there was a selected page before; setting the page that is
         // already selected does nothing.
         public XtraTabPage SelectedTabPage
         {
-            get { return selectedTabPage; }
+            get { return _SelectedTabPage; }
             set
             {
-                XtraTabPage previous = selectedTabPage;
+                XtraTabPage previous = _SelectedTabPage;
                 if (value == previous) return;
                 if (previous != null && SelectedPageChanging != null)
                 {
@@ -49,7 +49,7 @@ namespace DevExpress.XtraTab
                     SelectedPageChanging(this, e);
                     if (e.Cancel) return;
                 }
-                selectedTabPage = value;
+                _SelectedTabPage = value;
                 ShowSelected();
                 if (previous != null && SelectedPageChanged != null) SelectedPageChanged(this, new TabPageChangedEventArgs(previous));
             }
@@ -57,10 +57,10 @@ namespace DevExpress.XtraTab
 
         public int SelectedTabPageIndex
         {
-            get { return tabPages.IndexOf(selectedTabPage); }
+            get { return _TabPages.IndexOf(_SelectedTabPage); }
             set
             {
-                if (value >= 0 && value < tabPages.Count) SelectedTabPage = tabPages[value];
+                if (value >= 0 && value < _TabPages.Count) SelectedTabPage = _TabPages[value];
             }
         }
 
@@ -83,16 +83,16 @@ namespace DevExpress.XtraTab
             header.Controls.Add(button);
             page.Dock = DockStyle.Fill;
             pageArea.Controls.Add(page);
-            if (selectedTabPage == null) selectedTabPage = page;
+            if (_SelectedTabPage == null) _SelectedTabPage = page;
             ShowSelected();
         }
 
         private void ShowSelected()
         {
-            for (int i = 0; i < tabPages.Count; i++)
+            for (int i = 0; i < _TabPages.Count; i++)
             {
-                bool selected = tabPages[i] == selectedTabPage;
-                tabPages[i].Visible = selected;
+                bool selected = _TabPages[i] == _SelectedTabPage;
+                _TabPages[i].Visible = selected;
                 header.Controls[i].BackColor = selected ? SystemColors.Window : SystemColors.Control;
             }
         }
@@ -100,11 +100,11 @@ namespace DevExpress.XtraTab
 
     public class XtraTabPageCollection : Collection<XtraTabPage>
     {
-        private readonly XtraTabControl owner;
+        private readonly XtraTabControl _Owner;
 
         internal XtraTabPageCollection(XtraTabControl owner)
         {
-            this.owner = owner;
+            _Owner = owner;
         }
 
         public void AddRange(XtraTabPage[] pages)
@@ -115,7 +115,7 @@ namespace DevExpress.XtraTab
         protected override void InsertItem(int index, XtraTabPage item)
         {
             base.InsertItem(index, item);
-            owner.AddPage(item);
+            _Owner.AddPage(item);
         }
     }
 
