@@ -32,9 +32,15 @@ namespace DevExpress.XtraGrid.Views.Grid
         private int _FocusedRowHandle = -1;
         private GridColumn _FocusedColumn;
         private TextEdit _ActiveEditor;
-        // moving: the view itself is changing the DataGridView (its current-cell events are not
-        // the user's). posting: an editor value is being validated and stored.
+
+        /// <summary>
+        /// The view itself is changing the DataGridView (its current-cell events are not the user's).
+        /// </summary>
         private bool _Moving;
+
+        /// <summary>
+        /// An editor value is being validated and stored.
+        /// </summary>
         private bool _Posting;
 
         public GridView()
@@ -147,7 +153,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             get { return _FocusedColumn == null ? null : GetRowCellValue(_FocusedRowHandle, _FocusedColumn.FieldName); }
         }
 
-        // DataView.RowFilter syntax.
+        /// <summary>
+        /// DataView.RowFilter syntax.
+        /// </summary>
         public string ActiveFilterString
         {
             get { return _ActiveFilterString; }
@@ -172,7 +180,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             return GetRowCellValue(_FocusedRowHandle, fieldName);
         }
 
-        // Returns the value as stored (DBNull included); null when there is no such row or field.
+        /// <summary>
+        /// Returns the value as stored (DBNull included); null when there is no such row or field.
+        /// </summary>
         public object GetRowCellValue(int rowHandle, string fieldName)
         {
             if (rowHandle < 0 || rowHandle >= RowCount || !_Table.Columns.Contains(fieldName)) return null;
@@ -205,7 +215,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             return info;
         }
 
-        // Ends the edit of the focused row, so DataTable.Compute and expressions see its values.
+        /// <summary>
+        /// Ends the edit of the focused row, so DataTable.Compute and expressions see its values.
+        /// </summary>
         public void UpdateCurrentRow()
         {
             if (_FocusedRowHandle >= 0 && _FocusedRowHandle < RowCount) Quietly(_DataView[_FocusedRowHandle].EndEdit);
@@ -229,8 +241,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             _ActiveEditor.InnerTextBox.Focus();
         }
 
-        // Converts the editor's value to the column type and posts it. True when posted or when
-        // there is nothing to post; false when the value is invalid (the editor shows the old one).
+        /// <summary>
+        /// Converts the editor's value to the column type and posts it. True when posted or when there is nothing to
+        /// post; false when the value is invalid (the editor shows the old one).
+        /// </summary>
         public bool PostEditor()
         {
             if (_ActiveEditor == null) return true;
@@ -275,7 +289,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             control.Controls.Add(footer);
         }
 
-        // Called by GridControl.DataSource before DataSourceChanged.
+        /// <summary>
+        /// Called by GridControl.DataSource before DataSourceChanged.
+        /// </summary>
         internal void Bind(DataTable newTable)
         {
             HideEditor();
@@ -299,7 +315,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (RowCount > 0 && FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs());
         }
 
-        // One DataGridView column per GridColumn whose field is in the table.
+        /// <summary>
+        /// One DataGridView column per GridColumn whose field is in the table.
+        /// </summary>
         private void RebuildGrid()
         {
             HideEditor();
@@ -361,8 +379,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             return dataColumn != null && !dataColumn.ReadOnly && dataColumn.Expression.Length == 0;
         }
 
-        // Raises ValidatingEditor, stores the value (leaving the row in edit mode, as DevExpress
-        // does) and raises CellValueChanged.
+        /// <summary>
+        /// Raises ValidatingEditor, stores the value (leaving the row in edit mode, as DevExpress does) and raises
+        /// CellValueChanged.
+        /// </summary>
         private bool PostValue(int rowHandle, GridColumn column, object value)
         {
             BaseContainerValidateEditorEventArgs e = new BaseContainerValidateEditorEventArgs(value);
@@ -448,8 +468,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             FocusedColumn = ColumnAt(cell.ColumnIndex);
         }
 
-        // A click on a tick box of an editable column toggles and commits it; a click on another
-        // editable cell opens the editor.
+        /// <summary>
+        /// A click on a tick box of an editable column toggles and commits it; a click on another editable cell opens
+        /// the editor.
+        /// </summary>
         private void OnCellClick(object sender, DataGridViewCellEventArgs e)
         {
             if (e.RowIndex < 0 || e.ColumnIndex < 0) return;

@@ -115,7 +115,9 @@ namespace DevExpress.XtraEditors.Repository
             }
         }
 
-        // MinValue == MaxValue (both 0 by default) means no limits, as in DevExpress.
+        /// <summary>
+        /// MinValue == MaxValue (both 0 by default) means no limits, as in DevExpress.
+        /// </summary>
         public decimal MaxValue
         {
             get { return _MaxValue; }

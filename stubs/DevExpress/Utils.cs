@@ -61,7 +61,9 @@ namespace DevExpress.Utils
         public string FormatString { get; set; }
     }
 
-    // A small non-modal "please wait" window, shown as soon as it is created.
+    /// <summary>
+    /// A small non-modal "please wait" window, shown as soon as it is created.
+    /// </summary>
     public class WaitDialogForm : Form
     {
         private readonly Label label = new Label();

@@ -12,8 +12,10 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-    // EditValue is the editor's value; the hosted control only shows it. Changes the user makes
-    // in the hosted control come back through OnUserChange and set IsModified.
+    /// <summary>
+    /// EditValue is the editor's value; the hosted control only shows it. Changes the user makes in the hosted control
+    /// come back through OnUserChange and set IsModified.
+    /// </summary>
     public class BaseEdit : UserControl
     {
         private readonly RepositoryItem _Properties;
@@ -93,7 +95,9 @@ namespace DevExpress.XtraEditors
             });
         }
 
-        // Writes to the hosted control raise its change events; those are not user changes.
+        /// <summary>
+        /// Writes to the hosted control raise its change events; those are not user changes.
+        /// </summary>
         private void Quietly(Action action)
         {
             bool old = _Updating;
@@ -153,7 +157,9 @@ namespace DevExpress.XtraEditors
 
     public class ButtonEdit : TextEdit
     {
-        // Button texts by ButtonPredefines value.
+        /// <summary>
+        /// Button texts by ButtonPredefines value.
+        /// </summary>
         private static readonly string[] Glyphs = { "...", "▼", ">" };
 
         private readonly List<Button> _Buttons = new List<Button>();
@@ -168,7 +174,9 @@ namespace DevExpress.XtraEditors
             get { return (RepositoryItemButtonEdit)base.Properties; }
         }
 
-        // ReadOnly blocks typing only; the buttons keep working, as in DevExpress.
+        /// <summary>
+        /// ReadOnly blocks typing only; the buttons keep working, as in DevExpress.
+        /// </summary>
         public void PerformClick(EditorButton button)
         {
             if (button.Enabled) OnClickButton(button);
@@ -322,7 +330,9 @@ namespace DevExpress.XtraEditors
             get { return (RepositoryItemDateEdit)base.Properties; }
         }
 
-        // DateTime.MinValue when there is no date, as in DevExpress.
+        /// <summary>
+        /// DateTime.MinValue when there is no date, as in DevExpress.
+        /// </summary>
         public DateTime DateTime
         {
             get { return EditValue is DateTime ? (DateTime)EditValue : DateTime.MinValue; }
@@ -343,7 +353,9 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    // The value is kept even when no item matches it (yet); it is selected once the item exists.
+    /// <summary>
+    /// The value is kept even when no item matches it (yet); it is selected once the item exists.
+    /// </summary>
     public class ComboBoxEdit : BaseEdit
     {
         private readonly ComboBox comboBox = new ComboBox();
@@ -450,13 +462,17 @@ namespace DevExpress.XtraEditors
             FixedPanel = SplitFixedPanel.Panel1;
         }
 
-        // Horizontal = panels side by side.
+        /// <summary>
+        /// Horizontal = panels side by side.
+        /// </summary>
         public bool Horizontal
         {
             set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
         }
 
-        // Applied once the control is large enough; SplitterDistance throws before that.
+        /// <summary>
+        /// Applied once the control is large enough; SplitterDistance throws before that.
+        /// </summary>
         public int SplitterPosition
         {
             set
@@ -515,8 +531,9 @@ namespace DevExpress.XtraEditors
         MiddleCenter
     }
 
-    // Our own modal form rather than System.Windows.Forms.MessageBox, whose text can't be read
-    // (by tests) under Mono.
+    /// <summary>
+    /// Our own modal form rather than System.Windows.Forms.MessageBox, whose text can't be read (by tests) under Mono.
+    /// </summary>
     public static class XtraMessageBox
     {
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)

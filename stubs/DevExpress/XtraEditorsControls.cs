@@ -57,7 +57,9 @@ namespace DevExpress.XtraEditors.Controls
         internal EditorButtonCollection Collection { get; set; }
     }
 
-    // Tells the owning editor to re-create its buttons whenever a button is added or changed.
+    /// <summary>
+    /// Tells the owning editor to re-create its buttons whenever a button is added or changed.
+    /// </summary>
     public class EditorButtonCollection : Collection<EditorButton>
     {
         internal event EventHandler Changed;

@@ -38,8 +38,10 @@ namespace DevExpress.XtraGrid
             }
         }
 
-        // The view is bound (columns exist) before DataSourceChanged handlers run; the first row
-        // is focused after them.
+        /// <summary>
+        /// The view is bound (columns exist) before DataSourceChanged handlers run; the first row is focused after
+        /// them.
+        /// </summary>
         public object DataSource
         {
             get { return _DataSource; }
@@ -130,7 +132,9 @@ namespace DevExpress.XtraGrid.Columns
             }
         }
 
-        // 0 = the grid's default width.
+        /// <summary>
+        /// 0 = the grid's default width.
+        /// </summary>
         public int Width
         {
             get { return _Width; }
@@ -186,7 +190,9 @@ namespace DevExpress.XtraGrid.Columns
             get { return _Items.Count; }
         }
 
-        // null when there is no such column.
+        /// <summary>
+        /// null when there is no such column.
+        /// </summary>
         public GridColumn this[string fieldName]
         {
             get { return _Items.Find(column => column.FieldName == fieldName); }
@@ -202,7 +208,9 @@ namespace DevExpress.XtraGrid.Columns
             return GetEnumerator();
         }
 
-        // The view fills the list itself and rebuilds its grid once afterwards.
+        /// <summary>
+        /// The view fills the list itself and rebuilds its grid once afterwards.
+        /// </summary>
         internal List<GridColumn> Items
         {
             get { return _Items; }
@@ -236,7 +244,9 @@ namespace DevExpress.XtraGrid.Views.Base
         {
         }
 
-        // Puts the view's UI into the grid control whose main view it is.
+        /// <summary>
+        /// Puts the view's UI into the grid control whose main view it is.
+        /// </summary>
         internal virtual void Attach(GridControl control)
         {
         }

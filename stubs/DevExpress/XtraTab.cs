@@ -34,8 +34,10 @@ namespace DevExpress.XtraTab
             get { return _TabPages; }
         }
 
-        // Events are raised only when there was a selected page before; setting the page that is
-        // already selected does nothing.
+        /// <summary>
+        /// Events are raised only when there was a selected page before; setting the page that is already selected does
+        /// nothing.
+        /// </summary>
         public XtraTabPage SelectedTabPage
         {
             get { return _SelectedTabPage; }
