@@ -190,10 +190,23 @@ namespace Torvoza.Controls
             return _Value != _ValidatedValue;
         }
 
+        /// <summary>
+        /// A typed code (the text before Separator) becomes the value, as a pick does.
+        /// </summary>
+        protected override void OnValidating(System.ComponentModel.CancelEventArgs e)
+        {
+            if (IsModified)
+            {
+                string text = Text.Trim();
+                int end = string.IsNullOrEmpty(Separator) ? -1 : text.IndexOf(Separator);
+                SetValue(end < 0 ? text : text.Substring(0, end));
+            }
+            base.OnValidating(e);
+        }
+
         protected override void OnValidated(EventArgs e)
         {
             _ValidatedValue = _Value;
-            IsModified = false;
             base.OnValidated(e);
         }
 

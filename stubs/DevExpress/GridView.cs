@@ -235,6 +235,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 _ActiveEditor.Bounds = dataGridView.GetCellDisplayRectangle(gridColumn.Index, _FocusedRowHandle, false);
             }
+            // Enter and Escape go to the editor, not to the grid's own row navigation.
+            _ActiveEditor.InnerTextBox.PreviewKeyDown += delegate(object sender, PreviewKeyDownEventArgs e) { e.IsInputKey |= e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape; };
             _ActiveEditor.InnerTextBox.KeyDown += OnEditorKeyDown;
             _ActiveEditor.Leave += delegate { CloseEditor(); };
             dataGridView.Controls.Add(_ActiveEditor);
@@ -500,7 +502,13 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private void OnEditorKeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Enter) CloseEditor();
+            if (e.KeyCode == Keys.Enter)
+            {
+                CloseEditor();
+                int next = _ActiveEditor != null || !_OptionsNavigation.EnterMoveNextColumn ? -1
+                    : _Columns.Items.FindIndex(_Columns.Items.IndexOf(_FocusedColumn) + 1, column => column.Visible && dataGridView.Columns.Contains(column.FieldName));
+                if (next >= 0) FocusedColumn = _Columns.Items[next];
+            }
             else if (e.KeyCode == Keys.Escape) HideEditor();
             else return;
             e.SuppressKeyPress = true;

@@ -30,7 +30,10 @@ namespace DevExpress.Utils
     {
         public KeyShortcut(Keys key)
         {
+            Key = key;
         }
+
+        public Keys Key { get; private set; }
     }
 
     public class SuperToolTip

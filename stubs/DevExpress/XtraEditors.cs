@@ -66,6 +66,23 @@ namespace DevExpress.XtraEditors
             Sync();
         }
 
+        /// <summary>
+        /// With EnterMoveNextControl, Enter moves to the next control as Tab does.
+        /// </summary>
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            return base.ProcessDialogKey(keyData == Keys.Enter && EnterMoveNextControl ? Keys.Tab : keyData);
+        }
+
+        /// <summary>
+        /// Once the editor has validated, its changes are no longer modifications, as in DevExpress.
+        /// </summary>
+        protected override void OnValidated(EventArgs e)
+        {
+            IsModified = false;
+            base.OnValidated(e);
+        }
+
         protected virtual void UpdateProperties()
         {
         }
@@ -180,6 +197,20 @@ namespace DevExpress.XtraEditors
         public void PerformClick(EditorButton button)
         {
             if (button.Enabled) OnClickButton(button);
+        }
+
+        /// <summary>
+        /// A button's shortcut key presses it.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            foreach (EditorButton button in Properties.Buttons)
+            {
+                if (button.Shortcut == null || button.Shortcut.Key != keyData) continue;
+                PerformClick(button);
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         protected virtual void OnClickButton(EditorButton button)

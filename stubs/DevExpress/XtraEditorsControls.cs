@@ -31,7 +31,10 @@ namespace DevExpress.XtraEditors.Controls
             Caption = caption ?? "";
             Visible = visible;
             _Enabled = enabled;
+            Shortcut = shortcut;
         }
+
+        public KeyShortcut Shortcut { get; set; }
 
         public ButtonPredefines Kind { get; set; }
 

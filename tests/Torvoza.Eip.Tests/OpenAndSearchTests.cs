@@ -45,6 +45,25 @@ namespace Torvoza.Eip.Tests
         }
 
         [Fact]
+        public void TypedWarehouseCodeIsTakenAsAPickAndSearched()
+        {
+            using (Screen screen = new Screen())
+            {
+                SelectControl warehouse = screen.Get<SelectControl>("sltWarehouse");
+                warehouse.Focus();
+                warehouse.Controls.OfType<TextBox>().Single().Text = "W01";
+                screen.Get<Control>("txtManual_ID").Focus();
+                Assert.Equal("W01/总仓", warehouse.Text);
+                screen.PickQuota("A01");
+                screen.PickStores("C01");
+                screen.PickGoods("G001");
+                screen.Get<DateEdit>("deOrderFrom").DateTime = new DateTime(2026, 11, 1);
+                screen.Click("btnSearchOrder");
+                Assert.Equal(new[] { "DD0001" }, ((DataTable)screen.View("dgMain").DataSource).Rows.Cast<DataRow>().Select(r => (string)r["OrderID"]));
+            }
+        }
+
+        [Fact]
         public void SearchWithoutWarehouseAsksForIt()
         {
             using (Screen screen = new Screen())
@@ -75,6 +94,11 @@ namespace Torvoza.Eip.Tests
                 screen.Get<Control>("txtManual_ID").Focus();
                 Assert.Equal("", stores.Text);
                 Assert.Empty(stores.SelectData.Rows);
+
+                screen.PickStores("C04");
+                orderType.Focus();
+                screen.Get<Control>("txtManual_ID").Focus();
+                Assert.Equal("C04", stores.SelectData.Rows[0]["Customer_ID"]);
             }
         }
 
