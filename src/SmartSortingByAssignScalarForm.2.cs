@@ -348,22 +348,28 @@ namespace Torvoza.Eip
         }
 
         /// <summary>
-        /// Recomputes the credit figures for one order column from the horizontal grid: the amount
-        /// is the column total multiplied by the order's settlement price.
+        /// Recomputes the credit figures of one order column's customer from the horizontal grid:
+        /// the amount is the sum over that customer's order columns of the column total multiplied
+        /// by the order's settlement price.
         /// </summary>
         private void UpdateAmountHorz(string orderID)
         {
             DataTable dtDetailHorz = dgDetailHorz.DataSource as DataTable;
-            int qty = ConvertService.ConvertToInt(dtDetailHorz.Compute(string.Format("Sum([{0}])", orderID), ""));
-            decimal price = 0;
             decimal amount = 0;
+            DataRow dr;
+            string customerID = ConvertService.ConvertToString(dtDetailHorz.DataSet.Tables["OrderCustomer"].GetDataRowByDataTableSelect("OrderID = '" + orderID + "'")["Customer_ID"]);
+            foreach (DataRow drOrder in dtDetailHorz.DataSet.Tables["OrderCustomer"].Select("Customer_ID = '" + customerID + "'"))
+            {
+                string customerOrderID = ConvertService.ConvertToString(drOrder["OrderID"]);
+                int qty = ConvertService.ConvertToInt(dtDetailHorz.Compute(string.Format("Sum([{0}])", customerOrderID), ""));
+                decimal price = 0;
 
-            DataRow dr = (dgOtherInfoHorz.DataSource as DataTable).GetDataRowByDataTableSelect("ItemName = '结算价'");
-            if (dr != null) price = ConvertService.ConvertToDecimal(dr[orderID]);
-            amount = price * qty;
+                dr = (dgOtherInfoHorz.DataSource as DataTable).GetDataRowByDataTableSelect("ItemName = '结算价'");
+                if (dr != null) price = ConvertService.ConvertToDecimal(dr[customerOrderID]);
+                amount += price * qty;
+            }
 
             DataTable dtCredit = dgCustomerCredit.DataSource as DataTable;
-            string customerID = ConvertService.ConvertToString(dtDetailHorz.DataSet.Tables["OrderCustomer"].GetDataRowByDataTableSelect("OrderID = '" + orderID + "'")["Customer_ID"]);
             dr = dtCredit.GetDataRowByDataTableSelect("ItemName = '本次配货' AND Customer_ID = '" + customerID + "'");
             if (dr != null) dr["ItemValue"] = amount;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 
 using DevExpress.XtraGrid.Columns;
@@ -418,10 +419,13 @@ namespace Torvoza.Eip
         private bool CheckCreditAllCustomerHorz()
         {
             DataTable dt = (DataTable)this.dgDetailHorz.DataSource;
+            List<string> checkedCustomers = new List<string>();
 
+            // As in the vertical check, only customers that receive something are checked, each
+            // once however many order columns they own.
             foreach (GridColumn gc in this.gvDetailHorz.Columns)
             {
-                if (!this.IsCustomerColumn(gc))
+                if (!this.IsCustomerColumn(gc) || ConvertService.ConvertToInt(dt.Compute(string.Format("Sum([{0}])", gc.FieldName), "")) == 0)
                 {
                     continue;
                 }
@@ -440,6 +444,8 @@ namespace Torvoza.Eip
                     abbrev = ConvertService.ConvertToString(row["Abbrev"]).Trim();
                 }
 
+                if (checkedCustomers.Contains(customerID)) continue;
+                checkedCustomers.Add(customerID);
                 if (!this.CheckCredit(customerID))
                 {
                     BusinessCommon.ShowMessage(LanguageManager.GetLanguage("", "", customerID.Trim() + "/" + abbrev + " 渠道信用余额不足！"), "");
@@ -554,6 +560,18 @@ namespace Torvoza.Eip
                 // A colour cell merges only within the same goods number, compared without regard
                 // to case.
                 if (!goodsValue1.Equals(goodsValue2, StringComparison.OrdinalIgnoreCase))
+                {
+                    e.Handled = true;
+                    return;
+                }
+            }
+
+            if (fieldName == "Customer_ID" || fieldName == "Abbrev" || fieldName == "OrderID")
+            {
+                // Customer and order cells merge only within the same goods, colour and length.
+                if (!goodsValue1.Equals(goodsValue2, StringComparison.OrdinalIgnoreCase)
+                    || !colorValue1.Equals(colorValue2, StringComparison.OrdinalIgnoreCase)
+                    || !longValue1.Equals(longValue2, StringComparison.OrdinalIgnoreCase))
                 {
                     e.Handled = true;
                     return;
@@ -689,7 +707,7 @@ namespace Torvoza.Eip
                         isSave = false;
                     }
                     if (!isSave)
-                        this.AddDiffRow(mainRow, diffTable, sizeList[i - 1], total, qtyRow[sizeField], total + ConvertService.ConvertToInt(stockRow[sizeField]));
+                        this.AddDiffRow(mainRow, diffTable, sizeList[i - 1], mainRow[sizeField], qtyRow[sizeField], total + ConvertService.ConvertToInt(stockRow[sizeField]));
                 }
             }
 

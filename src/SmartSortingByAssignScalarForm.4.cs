@@ -84,9 +84,9 @@ namespace Torvoza.Eip
                 // UsableStockQuantity.
                 DataRow drStockCount = GenericCommon.GetDataRowByDataTableSelect(dsSortingData.Tables["SortingData"], filter);
 
-                // Total already assigned across all customers for this row. It is reported as the
-                // allocated amount and, added to usable stock, as the stock figure in the diff
-                // table.
+                // Total already assigned across all customers for this row. Added to usable stock,
+                // it is the stock figure in the diff table; the allocated amount reported is the
+                // order's own cell.
                 int qty = ConvertService.ConvertToInt(dr["SumAssignQuantity"]);
                 foreach (GridColumn dc in gvDetailHorz.Columns)
                 {
@@ -111,7 +111,7 @@ namespace Torvoza.Eip
                     }
                     if (!isStockEnough)
                         //库存不符，将配色配货超出可配的颜色尺码写入DataTable
-                        AddDiffRow(dr, dtDiff, ConvertService.ConvertToString(dr["Size"]), qty, drOwnCount[orderID], qty + ConvertService.ConvertToInt(drStockCount["UsableStockQuantity"]));
+                        AddDiffRow(dr, dtDiff, ConvertService.ConvertToString(dr["Size"]), dr[orderID], drOwnCount[orderID], qty + ConvertService.ConvertToInt(drStockCount["UsableStockQuantity"]));
                 }
             }
 

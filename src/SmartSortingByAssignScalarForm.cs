@@ -102,6 +102,7 @@ namespace Torvoza.Eip
         private Guid _CurrentID = Guid.Empty;
         private List<string> ExcludeColumnList = null;
         private DataTable _DtGoodsSizeCancel = null;
+        private BackgroundWorker _PictureWorker = null;
         private System.ComponentModel.IContainer components = null;
 
         public SmartSortingByAssignScalarForm()
@@ -586,9 +587,10 @@ namespace Torvoza.Eip
 
         private void BackgroupShowPicture(string goodsNo, string colorID)
         {
-            // A new worker is created for each focus change. The image shown is whichever worker's
-            // result is assigned last.
+            // A new worker is created for each focus change. Only the latest worker's result is
+            // shown, so a slower earlier download can't replace the focused goods' picture.
             BackgroundWorker backWorkShopPicture = new BackgroundWorker();
+            _PictureWorker = backWorkShopPicture;
             backWorkShopPicture.DoWork += new DoWorkEventHandler(backWorkShopPicture_DoWork);
             backWorkShopPicture.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backWorkShopPicture_RunWorkerCompleted);
             backWorkShopPicture.RunWorkerAsync(new string[] { goodsNo, colorID });
@@ -598,6 +600,7 @@ namespace Torvoza.Eip
         {
             // RunWorkerCompleted is raised on the UI thread, so the picture control can be set
             // directly here.
+            if (sender != _PictureWorker) return;
             pictureEdit1.Image = (Image)e.Result;
         }
 

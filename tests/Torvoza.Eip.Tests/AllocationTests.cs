@@ -137,6 +137,18 @@ namespace Torvoza.Eip.Tests
                 Assert.Equal(new[] { "配货数不能大于欠数" }, screen.Messages);
                 Assert.Equal(0, detail.GetRowCellValue(1, "DD0001"));
             }
+            using (Screen screen = new Screen())
+            {
+                // Both orders are C04's: its figures count both columns, whichever is focused.
+                screen.FindAndTick("W01", new[] { "C04" }, new[] { "G002" }, "DD0004", "DD0010");
+                screen.Get<CheckEdit>("chkCustomerHorz").Checked = true;
+                screen.Click("btnNext");
+                GridView detail = screen.View("dgDetailHorz");
+                Screen.SetCell(detail, 1, "DD0004", 1);
+                Screen.SetCell(detail, 2, "DD0010", 1);
+                detail.FocusedColumn = detail.Columns["DD0004"];
+                Assert.Equal(320m + 320m, Credit(screen, "C04", "本次配货"));
+            }
         }
     }
 }

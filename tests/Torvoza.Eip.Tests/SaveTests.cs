@@ -21,7 +21,8 @@ namespace Torvoza.Eip.Tests
         {
             using (Screen screen = new Screen())
             {
-                screen.FindAndTick("W01", new[] { "C01" }, new[] { "G001" }, "DD0001");
+                // DD0002's store C02 is over its credit limit but gets nothing, so it is not checked.
+                screen.FindAndTick("W01", new[] { "C01", "C02" }, new[] { "G001" }, "DD0001", "DD0002");
                 screen.Get<CheckEdit>("chkCustomerHorz").Checked = true;
                 screen.Click("btnNext");
                 Screen.SetCell(screen.View("dgDetailHorz"), 1, "DD0001", 3);

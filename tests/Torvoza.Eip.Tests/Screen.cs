@@ -70,7 +70,14 @@ namespace Torvoza.Eip.Tests
             {
                 System.Windows.Forms.Form dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>()
                     .LastOrDefault(f => f.Modal && f.Visible);
-                if (dialog != null && pending.Count > 0 && pending.Peek()(dialog)) pending.Dequeue();
+                if (dialog == null) return;
+                // A window that no answer expects is noted and closed, so the test fails instead of waiting.
+                if (pending.Count == 0)
+                {
+                    Messages.Add(dialog.Text);
+                    dialog.Close();
+                }
+                else if (pending.Peek()(dialog)) pending.Dequeue();
             };
             timer.Start();
             try
@@ -102,7 +109,8 @@ namespace Torvoza.Eip.Tests
             return dialog =>
             {
                 Messages.Add(dialog.Controls.Find("lblMessage", true)[0].Text);
-                return Press(dialog, b => b.DialogResult == result);
+                if (!Press(dialog, b => b.DialogResult == result)) dialog.Close();
+                return true;
             };
         }
 
