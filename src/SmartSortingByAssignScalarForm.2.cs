@@ -356,15 +356,14 @@ namespace Torvoza.Eip
         {
             DataTable dtDetailHorz = dgDetailHorz.DataSource as DataTable;
             decimal amount = 0;
-            DataRow dr;
+
+            DataRow dr = (dgOtherInfoHorz.DataSource as DataTable).GetDataRowByDataTableSelect("ItemName = '结算价'");
             string customerID = ConvertService.ConvertToString(dtDetailHorz.DataSet.Tables["OrderCustomer"].GetDataRowByDataTableSelect("OrderID = '" + orderID + "'")["Customer_ID"]);
             foreach (DataRow drOrder in dtDetailHorz.DataSet.Tables["OrderCustomer"].Select("Customer_ID = '" + customerID + "'"))
             {
                 string customerOrderID = ConvertService.ConvertToString(drOrder["OrderID"]);
                 int qty = ConvertService.ConvertToInt(dtDetailHorz.Compute(string.Format("Sum([{0}])", customerOrderID), ""));
                 decimal price = 0;
-
-                dr = (dgOtherInfoHorz.DataSource as DataTable).GetDataRowByDataTableSelect("ItemName = '结算价'");
                 if (dr != null) price = ConvertService.ConvertToDecimal(dr[customerOrderID]);
                 amount += price * qty;
             }
