@@ -444,17 +444,17 @@ namespace Torvoza.Eip
         /// </summary>
         private void SmartSortingForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            bool IsExitsOrder = false;
+            bool isExistOrder = false;
             if (!chkCustomerHorz.Checked)
             {
-                if (this.gvDetail.RowCount > 0) IsExitsOrder = true;
+                if (this.gvDetail.RowCount > 0) isExistOrder = true;
 
             }
             else
             {
-                if (this.gvDetailHorz.RowCount > 0) IsExitsOrder = true;
+                if (this.gvDetailHorz.RowCount > 0) isExistOrder = true;
             }
-            if (IsExitsOrder)
+            if (isExistOrder)
             {
                 if (XtraMessageBox.Show("配货未完成，请确认是否退出？"
                     , "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2)
@@ -483,7 +483,7 @@ namespace Torvoza.Eip
                 DataSet dsSelect = dtSelect.GetDataTableDataSet();
                 DataSet retDataSet = null;
 
-                string assginScalarID = GetAssignScalarID();
+                string assignScalarID = GetAssignScalarID();
 
                 //判断订单与额度是否匹配
                 DataTable dt = dtSelect.DefaultView.ToTable(true, new string[] { "AssignScalarID" });
@@ -544,7 +544,7 @@ namespace Torvoza.Eip
                         };
                     }
 
-                    retDataSet = ScalarSmartSorting.SelectSortingDataForCustomerHorizontal(sltWarehouse.Value, dsSelect, dsGoods, assginScalarID
+                    retDataSet = ScalarSmartSorting.SelectSortingDataForCustomerHorizontal(sltWarehouse.Value, dsSelect, dsGoods, assignScalarID
                     , this.cboOrderType.Text);
 
 
@@ -561,7 +561,7 @@ namespace Torvoza.Eip
                     dsSortingData.Tables.Add(retDataSet.Tables["SortingData"].DefaultView.ToTable(false
                         , new string[] { "Goods_No", "ColorID", "Long", "Size" }));
                     DataSet ret = ScalarSmartSorting.GetGoodsInformationBatchForCustomerHorizontal(dataSet, dsOrderData, dsSortingData, sltWarehouse.Value
-                    , assginScalarID
+                    , assignScalarID
                     , this.cboOrderType.Text);
                     dgOtherInfoHorz.DataSource = ret.Tables[0];
                     SetOtherinfoHorzGrid();

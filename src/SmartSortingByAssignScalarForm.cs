@@ -582,21 +582,21 @@ namespace Torvoza.Eip
 
             // The picture loads on a background thread so that changing rows does not block while
             // an image is downloaded.
-            BackgroupShowPicture(goodsNo, colorID);
+            BackgroundShowPicture(goodsNo, colorID);
         }
 
-        private void BackgroupShowPicture(string goodsNo, string colorID)
+        private void BackgroundShowPicture(string goodsNo, string colorID)
         {
             // A new worker is created for each focus change. Only the latest worker's result is
             // shown, so a slower earlier download can't replace the focused goods' picture.
-            BackgroundWorker backWorkShopPicture = new BackgroundWorker();
-            _PictureWorker = backWorkShopPicture;
-            backWorkShopPicture.DoWork += new DoWorkEventHandler(backWorkShopPicture_DoWork);
-            backWorkShopPicture.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backWorkShopPicture_RunWorkerCompleted);
-            backWorkShopPicture.RunWorkerAsync(new string[] { goodsNo, colorID });
+            BackgroundWorker backWorkShowPicture = new BackgroundWorker();
+            _PictureWorker = backWorkShowPicture;
+            backWorkShowPicture.DoWork += new DoWorkEventHandler(backWorkShowPicture_DoWork);
+            backWorkShowPicture.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backWorkShowPicture_RunWorkerCompleted);
+            backWorkShowPicture.RunWorkerAsync(new string[] { goodsNo, colorID });
         }
 
-        private void backWorkShopPicture_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void backWorkShowPicture_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // RunWorkerCompleted is raised on the UI thread, so the picture control can be set
             // directly here.
@@ -604,17 +604,16 @@ namespace Torvoza.Eip
             pictureEdit1.Image = (Image)e.Result;
         }
 
-        private void backWorkShopPicture_DoWork(object sender, DoWorkEventArgs e)
+        private void backWorkShowPicture_DoWork(object sender, DoWorkEventArgs e)
         {
             string[] args = (string[])e.Argument;
-            string gNo = ConvertService.ConvertToString(args[0]);
-            string cNo = ConvertService.ConvertToString(args[1]).Trim();
-            GoodsPicture.PictureData pd = GoodsPicture.GetGoodsPictureData(gNo, cNo, true);
+            string goodsNo = ConvertService.ConvertToString(args[0]);
+            string colorID = ConvertService.ConvertToString(args[1]).Trim();
+            GoodsPicture.PictureData pd = GoodsPicture.GetGoodsPictureData(goodsNo, colorID, true);
             string url = string.Empty;
             // When no picture record exists, an empty URL is passed to the image download.
             if (pd != null) url = pd.Url;
-            Image ban = GenericCommon.GetPictureFromWebUrl(url);
-            e.Result = ban;
+            e.Result = GenericCommon.GetPictureFromWebUrl(url);
         }
 
         private void gvDetailHorz_FocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
@@ -635,7 +634,7 @@ namespace Torvoza.Eip
 
             gvOtherInfoHorz.ActiveFilterString = filterExpression;
 
-            BackgroupShowPicture(goodsNo, colorID);
+            BackgroundShowPicture(goodsNo, colorID);
         }
 
         private void gvDetailHorz_FocusedColumnChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedColumnChangedEventArgs e)
