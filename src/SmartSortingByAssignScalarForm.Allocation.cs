@@ -216,7 +216,7 @@ namespace Torvoza.Eip
             DataTable dtGridDetail = dgDetail.DataSource as DataTable;
             // Example: stock 10, 4 already allocated, owed 8 gives 6 left, so qty is min(8, 6) =
             // 6. With a rate of 0.5 the cell becomes ceil(3.0) = 3.
-            for (int i = 1, size = CacheManager.MaxSizeCount; i <= size; i++)
+            for (int i = 1; i <= CacheManager.MaxSizeCount; i++)
             {
                 string sizeStr = "S" + i.ToString();
                 // A missing owed row, a missing stock row, or a cancelled size forces the cell to
@@ -300,7 +300,7 @@ namespace Torvoza.Eip
             {
                 AssignScalarOccupyStock.SaveSortingOccupyByFieldName(GetCurrentID(), sltWarehouse.Value
                     , "", GetAssignScalarID()
-                    , ConvertService.ConvertToString(gvDetail.GetRowCellValue(e.RowHandle, "Goods_No").ToString())
+                    , ConvertService.ConvertToString(gvDetail.GetRowCellValue(e.RowHandle, "Goods_No"))
                     , ConvertService.ConvertToString(gvDetail.GetRowCellValue(e.RowHandle, "ColorID"))
                     , ConvertService.ConvertToString(gvDetail.GetRowCellValue(e.RowHandle, "Long"))
                     , e.Column.FieldName, sum);
@@ -308,7 +308,7 @@ namespace Torvoza.Eip
             else
             {
                 OccupyStock.SaveSortingOccupyByFieldName(GetCurrentID(), sltWarehouse.Value
-                    , "", ConvertService.ConvertToString(gvDetail.GetRowCellValue(e.RowHandle, "Goods_No").ToString())
+                    , "", ConvertService.ConvertToString(gvDetail.GetRowCellValue(e.RowHandle, "Goods_No"))
                     , ConvertService.ConvertToString(gvDetail.GetRowCellValue(e.RowHandle, "ColorID"))
                     , ConvertService.ConvertToString(gvDetail.GetRowCellValue(e.RowHandle, "Long"))
                     , e.Column.FieldName, sum, GlobalObject.UserID);
@@ -329,7 +329,7 @@ namespace Torvoza.Eip
                 {
                     AssignScalarOccupyStock.SaveSortingOccupyByFieldName(GetCurrentID(), sltWarehouse.Value
                         , "", GetAssignScalarID()
-                        , ConvertService.ConvertToString(gvDetailHorz.GetRowCellValue(e.RowHandle, "Goods_No").ToString())
+                        , ConvertService.ConvertToString(gvDetailHorz.GetRowCellValue(e.RowHandle, "Goods_No"))
                         , ConvertService.ConvertToString(gvDetailHorz.GetRowCellValue(e.RowHandle, "ColorID"))
                         , ConvertService.ConvertToString(gvDetailHorz.GetRowCellValue(e.RowHandle, "Long"))
                         , ConvertService.ConvertToString(gvDetailHorz.GetRowCellValue(e.RowHandle, "FieldName"))
@@ -338,7 +338,7 @@ namespace Torvoza.Eip
                 else
                 {
                     OccupyStock.SaveSortingOccupyByFieldName(GetCurrentID(), sltWarehouse.Value
-                        , "", ConvertService.ConvertToString(gvDetailHorz.GetRowCellValue(e.RowHandle, "Goods_No").ToString())
+                        , "", ConvertService.ConvertToString(gvDetailHorz.GetRowCellValue(e.RowHandle, "Goods_No"))
                         , ConvertService.ConvertToString(gvDetailHorz.GetRowCellValue(e.RowHandle, "ColorID"))
                         , ConvertService.ConvertToString(gvDetailHorz.GetRowCellValue(e.RowHandle, "Long"))
                         , ConvertService.ConvertToString(gvDetailHorz.GetRowCellValue(e.RowHandle, "FieldName"))

@@ -328,13 +328,11 @@ namespace Torvoza.Eip
 
             if (GenericCommon.IsHasRow(ds.Tables[0]))
             {
-                decimal accountAmount;
-                accountAmount = 0;
+                decimal accountAmount = 0;
                 row = GenericCommon.GetDataRowByDataTableSelect(ds.Tables[0], "ItemName = '累计应收'");
                 if (row != null) accountAmount = ConvertService.ConvertToDecimal(row["ItemValue"]);
 
-                decimal creditValue;
-                creditValue = 0;
+                decimal creditValue = 0;
                 row = GenericCommon.GetDataRowByDataTableSelect(ds.Tables[0], "ItemName = '信用额度'");
                 if (row != null) creditValue = ConvertService.ConvertToDecimal(row["ItemValue"]);
 
@@ -728,7 +726,6 @@ namespace Torvoza.Eip
 
         #endregion
 
+        #endregion
     }
-
-    #endregion
 }

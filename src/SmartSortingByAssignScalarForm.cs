@@ -359,8 +359,7 @@ namespace Torvoza.Eip
             // The query is scoped to the current user and requests only orders the user may edit.
             BusinessCommon.AddFilter("__userno", GlobalObject.UserID, dtParam);
             BusinessCommon.AddFilter("IsEditRight", 1, dtParam);
-            DataTable dtSel = null;
-            dtSel = customerTreeButtonEdit1.SelectData;
+            DataTable dtSel = customerTreeButtonEdit1.SelectData;
             // The m_ prefixed filters carry multi-value lists built from the selected stores and
             // goods.
             BusinessCommon.AddFilterFromDataTable(dtParam, "m_Customer_ID", "Customer_ID", dtSel);
@@ -411,10 +410,10 @@ namespace Torvoza.Eip
                 new string[] { "货号", "货品名称", "颜色编号", "颜色说明", "内长", "店铺编号", "店铺简称", "订单号", "数量", "吊牌价", "折扣", "结算价", "结算额" });
 
             //普通表格设置
-            ((GridView)gvDetail).Columns["Discount"].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            ((GridView)gvDetail).Columns["Discount"].DisplayFormat.FormatString = "n2";
-            ((GridView)gvDetail).Columns["Size_Class"].Visible = false;
-            ((GridView)gvDetail).Columns["Definition1"].Visible = false;
+            gvDetail.Columns["Discount"].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
+            gvDetail.Columns["Discount"].DisplayFormat.FormatString = "n2";
+            gvDetail.Columns["Size_Class"].Visible = false;
+            gvDetail.Columns["Definition1"].Visible = false;
 
             // Only size columns can be edited. Totals, prices and key columns stay read-only,
             // because they are derived or identify the line.
@@ -487,10 +486,7 @@ namespace Torvoza.Eip
             int n = 0;
             foreach (GridColumn col in gvDetailHorz.Columns)
             {
-                if (!IsCustomerColumn(col))
-                {
-                }
-                else
+                if (IsCustomerColumn(col))
                 {
                     if (n > 0) expStr += " + ";
                     expStr += "ISNULL([" + col.FieldName + "], 0)";
