@@ -160,7 +160,7 @@ namespace Torvoza.Eip
         {
         }
 
-        private void SetOtherinfoHorzGrid()
+        private void SetOtherInfoHorzGrid()
         {
             // PopulateColumns rebuilds the columns from the new source, because the order columns
             // change with each query. Visibility and captions must be set again afterwards.
@@ -283,7 +283,7 @@ namespace Torvoza.Eip
             // The row must be committed first. Otherwise the credit recalculation and the column
             // sum below would not include the new value.
             this.gvDetail.UpdateCurrentRow();
-            UpdateCrecitSortingData();
+            UpdateCreditSortingData();
 
             //自动累加汇总
             string strFilter = string.Format(
@@ -396,7 +396,7 @@ namespace Torvoza.Eip
         /// Same credit calculation as UpdateAmountHorz, but the amount is the Amount total over
         /// every detail row of the focused row's customer.
         /// </summary>
-        private void UpdateCrecitSortingData()
+        private void UpdateCreditSortingData()
         {
             DataTable dtDetail = dgDetail.DataSource as DataTable;
             string customerID = ConvertService.ConvertToString(gvDetail.GetFocusedRowCellValue("Customer_ID"));
@@ -564,7 +564,7 @@ namespace Torvoza.Eip
                     , assignScalarID
                     , this.cboOrderType.Text);
                     dgOtherInfoHorz.DataSource = ret.Tables[0];
-                    SetOtherinfoHorzGrid();
+                    SetOtherInfoHorzGrid();
                     gvOtherInfoHorz.GridViewBestFitColumns();
 
                     DataSet dsCustomer = new DataSet();

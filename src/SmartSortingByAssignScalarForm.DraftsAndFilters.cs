@@ -27,7 +27,7 @@ namespace Torvoza.Eip
         /// 检查横向客户配色配货是否超出可配数
         /// </summary>
         /// <returns></returns>
-        private bool CheckQantityHorz()
+        private bool CheckQuantityHorz()
         {
             // Builds three inputs from the horizontal grid's own DataSet: the order keys from
             // "OrderCustomer", the colour and size rows from "SortingData", and the distinct goods
@@ -301,7 +301,7 @@ namespace Torvoza.Eip
             dr["Data"] = data;
         }
 
-        private void AddMutiFilter(DataTable dtFrom, DataTable dtTo, string name)
+        private void AddMultiFilter(DataTable dtFrom, DataTable dtTo, string name)
         {
             DataRow dr;
             foreach (DataRow fdr in dtFrom.Rows)
@@ -338,16 +338,16 @@ namespace Torvoza.Eip
 
 
             DataTable cdt = customerTreeButtonEdit1.SelectData;
-            if (cdt != null) this.AddMutiFilter(cdt, ssDS.Tables["SmartSortingFilter"], "Customer_ID");  //客户
+            if (cdt != null) this.AddMultiFilter(cdt, ssDS.Tables["SmartSortingFilter"], "Customer_ID");  //客户
 
             DataTable gdt = bmsGoods.SelectProperties.GetSelectedDataTable(true);
-            if (gdt != null) this.AddMutiFilter(gdt, ssDS.Tables["SmartSortingFilter"], "Goods_No");  //货号
+            if (gdt != null) this.AddMultiFilter(gdt, ssDS.Tables["SmartSortingFilter"], "Goods_No");  //货号
 
             DataTable dtMain = (DataTable)dgMain.DataSource;
             DataTable dtOrder = GenericCommon.GetDataTableSelectData(dtMain, "Select");
             // Only the ticked orders are saved. ShowTemp re-selects them by OrderID after
             // searching again.
-            this.AddMutiFilter(dtOrder, ssDS.Tables["SmartSortingFilter"], "OrderID");  //订单
+            this.AddMultiFilter(dtOrder, ssDS.Tables["SmartSortingFilter"], "OrderID");  //订单
             string newid = "";
             if (!chkCustomerHorz.Checked)
             {

@@ -205,7 +205,7 @@ namespace Torvoza.Eip
 
                     dlgWaitForm.Caption = LanguageManager.GetLanguage("", "", "正在判断欠数和库存......");
 
-                    if (!this.CheckQantity()) return;
+                    if (!this.CheckQuantity()) return;
 
                     dlgWaitForm.Caption = LanguageManager.GetLanguage("", "", "正在判断信用额度......");
 
@@ -248,7 +248,7 @@ namespace Torvoza.Eip
 
                     dlgWaitForm.Caption = LanguageManager.GetLanguage("", "", "正在欠数和库存......");
 
-                    if (!this.CheckQantityHorz()) return;
+                    if (!this.CheckQuantityHorz()) return;
 
                     dlgWaitForm.Caption = LanguageManager.GetLanguage("", "", "正在判断信用额度......");
 
@@ -636,7 +636,7 @@ namespace Torvoza.Eip
         }
 
         #region
-        private bool CheckQantity()
+        private bool CheckQuantity()
         {
             DataSet dsMain = ((DataTable)this.dgDetail.DataSource).DataSet;
             DataSet customerOther = this.GetOtherInfoItem(true);

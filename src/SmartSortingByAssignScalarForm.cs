@@ -142,7 +142,7 @@ namespace Torvoza.Eip
             deOrderTo.DateTime = DateTime.Now;
 
             BusinessControlComm.InitGoodsMultiSelectControl(bmsGoods);
-            ((GoodsSelectFilter)((RegentControl)bmsGoods.FormMultiSelect.FilterProperties.AlFilterControls[0]).Control).DataSourceChanged += new EventHandler(GoodsFilter_DatsSourceChanged);
+            ((GoodsSelectFilter)((RegentControl)bmsGoods.FormMultiSelect.FilterProperties.AlFilterControls[0]).Control).DataSourceChanged += new EventHandler(GoodsFilter_DataSourceChanged);
 
             sltWarehouse.DataSource = BusinessCommon.GetWarehouseList(GlobalObject.UserID, true);
             sltWarehouse.DisplayMember = "Warehouse_Na";
@@ -223,7 +223,7 @@ namespace Torvoza.Eip
                 }
                 // Credit figures are recalculated only in the vertical layout. In the horizontal
                 // layout they are refreshed per order column through UpdateAmountHorz.
-                UpdateCrecitSortingData();
+                UpdateCreditSortingData();
             }
             else
             {
@@ -256,7 +256,7 @@ namespace Torvoza.Eip
                 {
                     Sorting(dr);
                 }
-                UpdateCrecitSortingData();
+                UpdateCreditSortingData();
             }
             else
             {
@@ -287,7 +287,7 @@ namespace Torvoza.Eip
                 {
                     Sorting(dr);
                 }
-                UpdateCrecitSortingData();
+                UpdateCreditSortingData();
             }
             else
             {
@@ -321,7 +321,7 @@ namespace Torvoza.Eip
 
         #region ===============查询条件===============
 
-        private void GoodsFilter_DatsSourceChanged(object sender, EventArgs e)
+        private void GoodsFilter_DataSourceChanged(object sender, EventArgs e)
         {
             GoodsSelectFilter filter = (GoodsSelectFilter)sender;
             bmsGoods.SelectProperties.DataSource = filter.DataSource;
@@ -546,7 +546,7 @@ namespace Torvoza.Eip
             }
             // Shows only the focused store's credit rows and hides one specific item row.
             gvCustomerCredit.ActiveFilterString = string.Format("ItemName <> '出货订金代付比例' AND Customer_ID = '{0}'", customerID);
-            UpdateCrecitSortingData();
+            UpdateCreditSortingData();
 
             //显示贷存信息
             if (dgOtherInfo.DataSource == null)
